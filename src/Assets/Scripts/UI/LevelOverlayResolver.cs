@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public class LevelOverlayResolver : MonoBehaviour
+{
+	public void Start()
+	{
+		
+	}
+}

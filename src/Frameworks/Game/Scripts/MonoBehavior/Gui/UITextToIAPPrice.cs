@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UITextToIAPPrice : MonoBehaviour {
+
+	public string shopId = string.Empty;
+	public bool toUpper = true;
+
+	private Text _textRef;
+
+	void Awake() {
+		_textRef = GetComponent<Text>();
+	}
+
+	void Start() {
+		if (_textRef == null) {
+			Debug.LogError("Text component is missing");
+			return;
+		}
+	
+		if (ShopManager.script.system.wasInventoryLoaded()) {
+			updateTextToPrice();
+		} else {
+			ShopManager.script.system.onInventoryLoaded += updateTextToPrice;
+		}
+	}
+
+	void OnDestroy() {
+		ShopManager.script.system.onInventoryLoaded -= updateTextToPrice;
+	}
+
+	private void updateTextToPrice() {
+		ShopManager.script.system.onInventoryLoaded -= updateTextToPrice;
+
+		Product product = ShopManager.script.system.getProduct(shopId);
+		if (product == null) {
+			Debug.LogWarning("Product was not found, maybe shopId is wrong");
+			return;
+		}
+
+		_textRef.text = toUpper ? product.getPrice().ToUpper() : product.getPrice();
+	}
+}

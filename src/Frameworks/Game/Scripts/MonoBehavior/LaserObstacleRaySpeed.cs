@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class LaserObstacleRaySpeed : MonoBehaviour {
+	public float moveSpeed = 0.4f;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LineTest : MonoBehaviour {
+
+	public void Start() {
+
+	}
+
+}
