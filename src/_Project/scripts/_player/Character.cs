@@ -542,9 +542,9 @@ public class Character : CharacterBehaviour
 		{
 		case "exit":
 			ProgressManager.script.levelProgress.levelCleared(ScreenManager.script.lastPlayedLevelId());
-			if (IlliObjectives.script != null)
+			if (ValtatorObjectives.script != null)
 			{
-				AnalyticsManager.script.trackProgressComplete(Application.loadedLevelName, Mathf.RoundToInt(100f * IlliObjectives.script.getTotalCompletetionRatio()));
+				AnalyticsManager.script.trackProgressComplete(Application.loadedLevelName, Mathf.RoundToInt(100f * ValtatorObjectives.script.getTotalCompletetionRatio()));
 			}
 			this.exitEnter(GO);
 			break;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LayerSortingOrder : MonoBehaviour
+{
+    public void setSortingOrder(int order)
+    {
+        GetComponent<Renderer>().sortingOrder = order;
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PowerUpEffect : MonoBehaviour {
+	public void On() {
+		gameObject.SetActive(true);
+	}
+
+	public void Off() {
+		gameObject.SetActive(false);
+	}
+
+	public void CharacterExit() {
+		Off();
+	}
+}

@@ -1,0 +1,7 @@
+public abstract class SaveRule {
+    public readonly string prefix;
+
+    protected SaveRule(string prefix) {
+        this.prefix = prefix;
+    }
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public class LevelInfoDTO {
+    public string sceneName;
+    public string id;
+    public string levelName;
+    public bool isFree;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ObjectiveLargeIndicator : MonoBehaviour {
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+}

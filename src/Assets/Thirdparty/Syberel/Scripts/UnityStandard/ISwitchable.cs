@@ -1,0 +1,5 @@
+public interface ISwitchable
+{
+	void TurnOn();
+	void TurnOff();
+}

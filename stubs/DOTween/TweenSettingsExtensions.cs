@@ -1,0 +1,18 @@
+// Stand-in for DOTween's (Demigiant) TweenSettingsExtensions; DOTween is not served by any registry here.
+using UnityEngine;
+
+namespace DG.Tweening {
+	public static class TweenSettingsExtensions {
+		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; t.curve = null; return t; }
+		public static T SetEase<T>(this T t, AnimationCurve curve) where T : Tween { t.curve = curve; return t; }
+		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
+		public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
+		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
+
+		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween {
+			t.loops = loops < -1 ? -1 : loops == 0 ? 1 : loops;
+			t.loopType = loopType;
+			return t;
+		}
+	}
+}

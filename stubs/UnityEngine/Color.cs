@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.Color (the Unity engine is the host and is not here).
+namespace UnityEngine {
+	public struct Color {
+		public float r, g, b, a;
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+		public static Color white => new Color(1f, 1f, 1f, 1f);
+		public static Color clear => new Color(0f, 0f, 0f, 0f);
+		public static Color red => new Color(1f, 0f, 0f, 1f);
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Rect (the Unity engine is the host and is not here).
+namespace UnityEngine {
+	public struct Rect {
+		public float x, y, width, height;
+		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.RequireComponent: AddComponent adds the required type first (the Unity engine is the host and is not here).
+using System;
+
+namespace UnityEngine {
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+	public sealed class RequireComponent : Attribute {
+		public Type m_Type0;
+
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+	}
+}

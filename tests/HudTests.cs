@@ -1,0 +1,204 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HudTests {
+	public HudTests() { EngineLoop.Reset(); }
+
+	static T Find<T>() { return Object.FindObjectOfType<T>(); }
+
+	Image timer, eternal;
+
+	UIStaminaDisplay StaminaDisplay() {
+		return HudScene.New<UIStaminaDisplay>(s => {
+			s.text = HudScene.Child<Text>(s, "count");
+			HudScene.Set(s, "_retentionTimer", timer = HudScene.Child<Image>(s, "timer"));
+			HudScene.Set(s, "_eternalEnergy", eternal = HudScene.Child<Image>(s, "eternal"));
+			eternal.gameObject.SetActive(false);
+		});
+	}
+
+	static Text Price(string shopId, bool toUpper) {
+		return HudScene.New<Text>(t => {
+			t.text = "...";
+			UITextToIAPPrice p = t.gameObject.AddComponent<UITextToIAPPrice>();
+			p.shopId = shopId;
+			p.toUpper = toUpper;
+		});
+	}
+
+	// jobs
+
+	[Fact]
+	public void HudHandlersOpenOverlaysRestartAndGoBack() {
+		HudScene.Build("level1");
+		EngineLoop.Step();
+		UIBasicStats hud = HudScene.hud;
+		hud.onCoinsClick();
+		hud.onSettingsClick();
+		hud.onStaminaClick();
+		hud.onObjectivesClick();
+		Assert.All(new Object[] { Find<OverlayCoinIAP>(), Find<OverlaySettings>(), Find<OverlayEnergy>() }, Assert.NotNull);
+		Assert.Equal("QUESTS", Find<OverlayObjective>().title.text);
+		Assert.StartsWith("You have cleared 0 quests,", Find<OverlayObjective>().content.text);
+		hud.onRestart();
+		Assert.Equal(4, StaminaManager.script.Stamina);
+		Assert.Equal(new[] { "level1" }, HudScene.loads);
+		hud.useBackButton();
+		Assert.Equal("levelselector", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void SettingsTurnIconKeepVolumeRestoreAndResetProgress() {
+		HudScene.Build("levelselector");
+		MainAudioListener.script.SetVolume(0.4f);
+		ProgressManager.script.objectiveProgress.clearObjective("level1", "a");
+		EngineLoop.Step();
+		HudScene.hud.onSettingsClick();
+		OverlaySettings settings = Find<OverlaySettings>();
+		Slider slider = settings.GetComponentInChildren<Slider>();
+		Assert.Equal(0.4f, slider.value);
+		EngineLoop.Run(0.3f);
+		Assert.InRange(settings.settingsIcon.transform.localEulerAngles.z, 10f, 350f);
+		slider.value = 0.7f;
+		settings.onVolumeSlider();
+		AudioListener.volume = 1f;
+		new GameObject("listener").AddComponent<MainAudioListener>();
+		Assert.Equal(0.7f, AudioListener.volume);
+		settings.onRestorePurchase();
+		Assert.NotNull(Find<OverlayLoading>());
+		EngineLoop.Run(0.5f);
+		Assert.Null(Find<OverlayLoading>());
+		settings.onResetProgress();
+		OverlayHoldConfirm hold = Find<OverlayHoldConfirm>();
+		Assert.Equal("RESET PROGRESS", hold.title.text);
+		Assert.StartsWith("Warning", hold.content.text);
+		Assert.Equal("RESET", hold.confirmText.text);
+		hold.button.OnPointerDown(null);
+		EngineLoop.Run(4.9f);
+		Assert.Equal(1, ProgressManager.script.objectiveProgress.numOfClearedObjectives());
+		EngineLoop.Run(0.2f);
+		Assert.Equal(0, ProgressManager.script.objectiveProgress.numOfClearedObjectives());
+		Assert.Equal("levelselector", HudScene.loads[HudScene.loads.Count - 1]);
+	}
+
+	[Fact]
+	public void StaminaDisplayAnimatesRefillsAndShowsEternalEnergy() {
+		HudScene.Build("levelselector");
+		UIStaminaDisplay display = StaminaDisplay();
+		EngineLoop.Step();
+		Assert.Equal("5", display.text.text);
+		StaminaManager.script.useStamina(Vector2.zero, 2);
+		EngineLoop.Run(1f);
+		Assert.Equal("3", display.text.text);
+		Assert.True(ShopManager.script.system.wasInventoryLoaded() && HudScene.staminaButton.interactable);
+		Assert.False(eternal.gameObject.activeSelf);
+		EngineLoop.Run(4.5f);
+		Assert.InRange(timer.fillAmount, 0.4f, 0.5f);
+		EngineLoop.Run(5f);
+		Assert.Equal("4", display.text.text);
+		ShopManager.script.system.GrantForTest("eternal_energy");
+		EngineLoop.Step();
+		Assert.True(eternal.gameObject.activeSelf);
+		Assert.False(display.text.gameObject.activeSelf || timer.gameObject.activeSelf);
+		Assert.False(HudScene.staminaButton.interactable);
+		Assert.Null(HudScene.staminaButton.GetComponent<UIClickAnimation>());
+	}
+
+	[Fact]
+	public void PriceTextShowsUpperCasedPriceOnceInventoryLoads() {
+		HudScene.Build("levelselector");
+		InAppStore.catalog.Add(new Product("coins_100", "usd 0.99"));
+		Text price = Price("coins_100", true);
+		EngineLoop.Step(0.0005f);
+		Assert.Equal("...", price.text);
+		EngineLoop.Step();
+		Assert.Equal("USD 0.99", price.text);
+	}
+
+	[Fact]
+	public void OverlaysOpenStackSkipCloseAndShowDeathText() {
+		HudScene.Build("level1");
+		OverlayManager manager = OverlayManager.script;
+		OverlaySkip skip = manager.GetOverlay<OverlaySkip>();
+		manager.AddOverlay(skip, false);
+		EngineLoop.Run(0.5f);
+		Assert.Equal(1f, skip.transform.localScale.x, 3);
+		OverlayDead dead = manager.GetOverlay<OverlayDead>();
+		dead.SetDieText(Danger.TYPES.LASER);
+		manager.AddOverlay(dead, false);
+		Assert.Equal("Fried by a laser!", dead.dieText.text);
+		Assert.True(manager.GetSortingOrderForTop() > dead.sortingOrder && dead.sortingOrder > skip.sortingOrder);
+		bool skipped = false;
+		int closed = 0;
+		skip.onLevelSkipped = () => skipped = true;
+		skip.onClosed += t => closed++;
+		skip.SkipLevel();
+		Assert.True(skipped && closed == 1);
+		EngineLoop.Run(0.5f);
+		Assert.True(skip == null);
+		Assert.False(dead == null);
+		manager.AddOverlay(manager.GetOverlay<OverlayScore>(), true);
+		EngineLoop.Run(0.5f);
+		Assert.True(dead == null);
+		Assert.NotNull(Find<OverlayScore>());
+	}
+
+	[Fact]
+	public void CountersShowObjectivesTimeAndCoins() {
+		HudScene.Build("levelselector");
+		Text objectives = new GameObject("objectives", typeof(Text), typeof(UIObjectivesDisplay)).GetComponent<Text>();
+		Assert.Equal("0", objectives.text);
+		ProgressManager.script.objectiveProgress.clearObjective("level1", "a");
+		Assert.Equal("1", objectives.text);
+		Text time = null;
+		HudScene.New<UITimeDisplay>(d => time = HudScene.Child<Text>(d, "Text")).setTime(12.34f);
+		Assert.Equal("12.3s", time.text);
+		UICoinsDisplay coins = HudScene.New<UICoinsDisplay>(c => c.text = HudScene.Child<Text>(c, "count"));
+		EngineLoop.Step();
+		Assert.Equal("0", coins.text.text);
+		coins.AnimateChange(10);
+		EngineLoop.Run(0.25f);
+		Assert.InRange(int.Parse(coins.text.text), 1, 9);
+		EngineLoop.Run(0.5f);
+		Assert.Equal("10", coins.text.text);
+	}
+
+	// rules
+
+	[Fact]
+	public void HudElementsFollowEachScreenState() {
+		HudScene.Build("levelselector");
+		EngineLoop.Step();
+		UIBasicStats hud = HudScene.hud;
+		System.Func<bool[]> shown = () => new[] { hud.settings.gameObject.activeSelf, hud.objectivesCount.gameObject.activeSelf, hud.energy.gameObject.activeSelf, hud.back.gameObject.activeSelf };
+		Assert.Equal(new[] { true, true, true, false }, shown());
+		ScreenManager.script.gotoScene("level1", true);
+		Assert.Equal(new[] { false, false, true, true }, shown());
+	}
+
+	[Fact]
+	public void QuestsTextIsSingularAtOneAndBackUsesItsDestination() {
+		HudScene.Build("level1");
+		ProgressManager.script.objectiveProgress.clearObjective("level1", "a");
+		EngineLoop.Step();
+		HudScene.hud.onObjectivesClick();
+		Assert.StartsWith("You have cleared 1 quest,", Find<OverlayObjective>().content.text);
+		HudScene.hud.setBackDestination("level2");
+		HudScene.hud.useBackButton();
+		Assert.Equal("level2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void PriceAfterInventoryShowsAtOnceAndUnknownIdLeavesText() {
+		HudScene.Build("levelselector");
+		InAppStore.catalog.Add(new Product("coins_100", "usd 0.99"));
+		EngineLoop.Step();
+		Text lower = Price("coins_100", false);
+		Text unknown = Price("nope", true);
+		EngineLoop.Step();
+		Assert.Equal("usd 0.99", lower.text);
+		Assert.Equal("...", unknown.text);
+		Assert.Contains("Warning: Product was not found, maybe shopId is wrong", Debug.logged);
+	}
+}
