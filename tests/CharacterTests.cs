@@ -1,9 +1,10 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using static GameScene;
 
 public class CharacterTests {
-	CharacterScene s;
+	GameScene s;
 	Rigidbody2D body => s.bunny.GetComponent<Rigidbody2D>();
 	float x => s.bunny.transform.position.x;
 
@@ -14,10 +15,10 @@ public class CharacterTests {
 	bool Is(string state) { return s.bunny.states.isState(state); }
 	static bool Sent(string line) { return AnalyticsService.sent.Contains(line); }
 	static string DieText() { return Object.FindObjectOfType<OverlayDead>().dieText.text; }
-	GameObject At(string tag, float size = 1f) { return CharacterScene.Trigger(tag, s.bunny.transform.position, size); }
+	GameObject At(string tag, float size = 1f) { return Trigger(tag, s.bunny.transform.position, size); }
 
 	void Playing() {
-		s = CharacterScene.Load();
+		s = Load();
 		EngineLoop.Run(1.05f);
 		Tap();
 	}
@@ -31,7 +32,7 @@ public class CharacterTests {
 
 	[Fact]
 	public void LevelStartsOutOfTheEntranceOnATapNotOverTheUI() {
-		s = CharacterScene.Load();
+		s = Load();
 		EngineLoop.Step();
 		Assert.True(Is("ENTRANCE") && Sent("progress_start:level1:0"));
 		Assert.Equal(3f, s.body.material.GetFloat("_StencilComp"));
@@ -82,7 +83,7 @@ public class CharacterTests {
 		EngineLoop.Run(0.4f);
 		Assert.True(s.bunny.pickups == 1 && !pickup.gameObject.activeSelf);
 		Portal a = At("portal").AddComponent<Portal>();
-		a.portalOut = CharacterScene.Trigger("portal", new Vector3(10f, 0.5f)).AddComponent<Portal>();
+		a.portalOut = Trigger("portal", new Vector3(10f, 0.5f)).AddComponent<Portal>();
 		a.portalOut.portalOut = a;
 		EngineLoop.Run(0.1f);
 		Assert.InRange(x, 9.5f, 11f);
@@ -113,7 +114,7 @@ public class CharacterTests {
 		EngineLoop.Run(0.05f);
 		Assert.True(Is("EXITING") && Sent("progress_complete:level1:50"));
 		Assert.Equal(LevelProgress.LevelStatus.CLEARED, ProgressManager.script.levelProgress.getStatusForLevel(0));
-		Assert.Equal(CharacterScene.Level, SessionData.script.newlyCompeletedLevelSceneName);
+		Assert.Equal(Level, SessionData.script.newlyCompeletedLevelSceneName);
 		EngineLoop.Run(0.4f);
 		Assert.Null(Object.FindObjectOfType<OverlayScore>());
 		EngineLoop.Run(0.1f);
@@ -125,18 +126,24 @@ public class CharacterTests {
 	}
 
 	[Fact]
-	public void PauseFreezesBodyAndAnimationAndResumeGivesThemBack() {
-		Playing();
-		EngineLoop.Run(0.3f);
+	public void PauseFreezesBodyAndAnimationResumeGivesThemBackAndTimePlayedLeavesItOut() {
+		s = Load();
+		EngineLoop.Run(1.05f);
+		Assert.Equal(0f, s.bunny.getTimePlayed());
+		Tap();
+		EngineLoop.Run(1f);
 		Vector2 v = body.velocity;
 		float at = x;
 		Pause.script.PauseGame();
 		EngineLoop.Run(0.5f);
 		Assert.True(x == at && s.anim.GetComponent<Animator>().speed == 0f);
+		Assert.Equal(1f, s.bunny.getTimePlayed(), 1);
 		Pause.script.ResumeGame();
 		Assert.True(body.velocity == v && s.anim.GetComponent<Animator>().speed == 1f);
 		EngineLoop.Step();
 		Assert.True(x > at);
+		EngineLoop.Run(1f);
+		Assert.Equal(2f, s.bunny.getTimePlayed(), 1);
 	}
 
 	[Fact]
@@ -202,7 +209,7 @@ public class CharacterTests {
 	[InlineData(180f, -3f, 5f)]
 	[InlineData(270f, 3f, -5f)]
 	public void FlipTurnsTheVelocityAlongTheGroundSide(float side, float vx, float vy) {
-		s = CharacterScene.Load();
+		s = Load();
 		s.bunny.transform.rotation = Quaternion.Euler(0f, 0f, side);
 		body.velocity = new Vector2(3f, 5f);
 		s.bunny.FlipPlayer();
@@ -210,23 +217,8 @@ public class CharacterTests {
 	}
 
 	[Fact]
-	public void TimePlayedLeavesPausesOut() {
-		s = CharacterScene.Load();
-		EngineLoop.Run(1.05f);
-		Assert.Equal(0f, s.bunny.getTimePlayed());
-		Tap();
-		EngineLoop.Run(1f);
-		Pause.script.PauseGame();
-		EngineLoop.Run(0.5f);
-		Assert.Equal(1f, s.bunny.getTimePlayed(), 1);
-		Pause.script.ResumeGame();
-		EngineLoop.Run(1f);
-		Assert.Equal(2f, s.bunny.getTimePlayed(), 1);
-	}
-
-	[Fact]
 	public void WorldStartZoomStartsPlayingOnceVisibleWithoutATap() {
-		s = CharacterScene.Load(true);
+		s = Load(true);
 		Camera cam = CameraStartZoom.script.GetComponent<Camera>();
 		EngineLoop.Run(1.05f);
 		Assert.True(Is("PLAYING") && CameraStartZoom.script.IsZooming());

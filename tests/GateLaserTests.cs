@@ -1,7 +1,7 @@
-using System.Reflection;
 using Com.LuisPedroFonseca.ProCamera2D;
 using UnityEngine;
 using Xunit;
+using static GameScene;
 
 public class GateLaserTests {
 	GameObject root;
@@ -12,14 +12,9 @@ public class GateLaserTests {
 		root.SetActive(false);
 	}
 
-	GameObject Go(Component parent = null, string name = "o") {
-		GameObject g = new GameObject(name);
-		g.transform.SetParent(parent ? parent.transform : root.transform);
-		return g;
-	}
+	GameObject Go(Component parent = null, string name = "o") { return Obj(name, parent ? parent : root.transform); }
 
 	T Add<T>(Component parent = null, string name = "o") where T : Component { return Go(parent, name).AddComponent<T>(); }
-	static void Set(object o, string f, object v) { o.GetType().GetField(f, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
 	static float Z(Component c) { return (c.transform.localEulerAngles.z + 180f) % 360f - 180f; }
 	static float X(Component c) { return c.transform.localScale.x; }
 	static void Near(float x, float y, Vector3 p) { Assert.True(Vector3.Distance(new Vector3(x, y), p) < 0.001f, p.ToString()); }

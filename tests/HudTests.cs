@@ -1,25 +1,26 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameScene;
 
 public class HudTests {
 	public HudTests() { EngineLoop.Reset(); }
 
 	static T Find<T>() { return Object.FindObjectOfType<T>(); }
 
-	Image timer, eternal;
+	GameScene s;
+	List<string> loads = new List<string>();
 
-	UIStaminaDisplay StaminaDisplay() {
-		return HudScene.New<UIStaminaDisplay>(s => {
-			s.text = HudScene.Child<Text>(s, "count");
-			HudScene.Set(s, "_retentionTimer", timer = HudScene.Child<Image>(s, "timer"));
-			HudScene.Set(s, "_eternalEnergy", eternal = HudScene.Child<Image>(s, "eternal"));
-			eternal.gameObject.SetActive(false);
-		});
+	// The kept managers and the HUD with the scene loaded; the scene loads after it are listed.
+	UIBasicStats Hud(string scene) {
+		s = Build(scene);
+		EngineLoop.onSceneLoad += loads.Add;
+		return s.hud;
 	}
 
 	static Text Price(string shopId, bool toUpper) {
-		return HudScene.New<Text>(t => {
+		return New<Text>(t => {
 			t.text = "...";
 			UITextToIAPPrice p = t.gameObject.AddComponent<UITextToIAPPrice>();
 			p.shopId = shopId;
@@ -27,13 +28,10 @@ public class HudTests {
 		});
 	}
 
-	// jobs
-
 	[Fact]
 	public void HudHandlersOpenOverlaysRestartAndGoBack() {
-		HudScene.Build("level1");
+		UIBasicStats hud = Hud("level1");
 		EngineLoop.Step();
-		UIBasicStats hud = HudScene.hud;
 		hud.onCoinsClick();
 		hud.onSettingsClick();
 		hud.onStaminaClick();
@@ -43,18 +41,18 @@ public class HudTests {
 		Assert.StartsWith("You have cleared 0 quests,", Find<OverlayObjective>().content.text);
 		hud.onRestart();
 		Assert.Equal(4, StaminaManager.script.Stamina);
-		Assert.Equal(new[] { "level1" }, HudScene.loads);
+		Assert.Equal(new[] { "level1" }, loads);
 		hud.useBackButton();
 		Assert.Equal("levelselector", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void SettingsTurnIconKeepVolumeRestoreAndResetProgress() {
-		HudScene.Build("levelselector");
+		UIBasicStats hud = Hud("levelselector");
 		MainAudioListener.script.SetVolume(0.4f);
 		ProgressManager.script.objectiveProgress.clearObjective("level1", "a");
 		EngineLoop.Step();
-		HudScene.hud.onSettingsClick();
+		hud.onSettingsClick();
 		OverlaySettings settings = Find<OverlaySettings>();
 		Slider slider = settings.GetComponentInChildren<Slider>();
 		Assert.Equal(0.4f, slider.value);
@@ -79,19 +77,25 @@ public class HudTests {
 		Assert.Equal(1, ProgressManager.script.objectiveProgress.numOfClearedObjectives());
 		EngineLoop.Run(0.2f);
 		Assert.Equal(0, ProgressManager.script.objectiveProgress.numOfClearedObjectives());
-		Assert.Equal("levelselector", HudScene.loads[HudScene.loads.Count - 1]);
+		Assert.Equal("levelselector", loads[loads.Count - 1]);
 	}
 
 	[Fact]
 	public void StaminaDisplayAnimatesRefillsAndShowsEternalEnergy() {
-		HudScene.Build("levelselector");
-		UIStaminaDisplay display = StaminaDisplay();
+		Hud("levelselector");
+		Image timer = null, eternal = null;
+		UIStaminaDisplay display = New<UIStaminaDisplay>(d => {
+			d.text = Child<Text>(d, "count");
+			Set(d, "_retentionTimer", timer = Child<Image>(d, "timer"));
+			Set(d, "_eternalEnergy", eternal = Child<Image>(d, "eternal"));
+			eternal.gameObject.SetActive(false);
+		});
 		EngineLoop.Step();
 		Assert.Equal("5", display.text.text);
 		StaminaManager.script.useStamina(Vector2.zero, 2);
 		EngineLoop.Run(1f);
 		Assert.Equal("3", display.text.text);
-		Assert.True(ShopManager.script.system.wasInventoryLoaded() && HudScene.staminaButton.interactable);
+		Assert.True(ShopManager.script.system.wasInventoryLoaded() && s.staminaButton.interactable);
 		Assert.False(eternal.gameObject.activeSelf);
 		EngineLoop.Run(4.5f);
 		Assert.InRange(timer.fillAmount, 0.4f, 0.5f);
@@ -101,24 +105,29 @@ public class HudTests {
 		EngineLoop.Step();
 		Assert.True(eternal.gameObject.activeSelf);
 		Assert.False(display.text.gameObject.activeSelf || timer.gameObject.activeSelf);
-		Assert.False(HudScene.staminaButton.interactable);
-		Assert.Null(HudScene.staminaButton.GetComponent<UIClickAnimation>());
+		Assert.False(s.staminaButton.interactable);
+		Assert.Null(s.staminaButton.GetComponent<UIClickAnimation>());
 	}
 
 	[Fact]
-	public void PriceTextShowsUpperCasedPriceOnceInventoryLoads() {
-		HudScene.Build("levelselector");
+	public void PriceTextShowsThePriceOnceInventoryLoadsOrAtOnceAndUnknownIdLeavesIt() {
+		Hud("levelselector");
 		InAppStore.catalog.Add(new Product("coins_100", "usd 0.99"));
 		Text price = Price("coins_100", true);
 		EngineLoop.Step(0.0005f);
 		Assert.Equal("...", price.text);
 		EngineLoop.Step();
 		Assert.Equal("USD 0.99", price.text);
+		Text lower = Price("coins_100", false), unknown = Price("nope", true);
+		EngineLoop.Step();
+		Assert.Equal("usd 0.99", lower.text);
+		Assert.Equal("...", unknown.text);
+		Assert.Contains("Warning: Product was not found, maybe shopId is wrong", Debug.logged);
 	}
 
 	[Fact]
 	public void OverlaysOpenStackSkipCloseAndShowDeathText() {
-		HudScene.Build("level1");
+		Hud("level1");
 		OverlayManager manager = OverlayManager.script;
 		OverlaySkip skip = manager.GetOverlay<OverlaySkip>();
 		manager.AddOverlay(skip, false);
@@ -146,15 +155,15 @@ public class HudTests {
 
 	[Fact]
 	public void CountersShowObjectivesTimeAndCoins() {
-		HudScene.Build("levelselector");
+		Hud("levelselector");
 		Text objectives = new GameObject("objectives", typeof(Text), typeof(UIObjectivesDisplay)).GetComponent<Text>();
 		Assert.Equal("0", objectives.text);
 		ProgressManager.script.objectiveProgress.clearObjective("level1", "a");
 		Assert.Equal("1", objectives.text);
 		Text time = null;
-		HudScene.New<UITimeDisplay>(d => time = HudScene.Child<Text>(d, "Text")).setTime(12.34f);
+		New<UITimeDisplay>(d => time = Child<Text>(d, "Text")).setTime(12.34f);
 		Assert.Equal("12.3s", time.text);
-		UICoinsDisplay coins = HudScene.New<UICoinsDisplay>(c => c.text = HudScene.Child<Text>(c, "count"));
+		UICoinsDisplay coins = New<UICoinsDisplay>(c => c.text = Child<Text>(c, "count"));
 		EngineLoop.Step();
 		Assert.Equal("0", coins.text.text);
 		coins.AnimateChange(10);
@@ -164,13 +173,10 @@ public class HudTests {
 		Assert.Equal("10", coins.text.text);
 	}
 
-	// rules
-
 	[Fact]
 	public void HudElementsFollowEachScreenState() {
-		HudScene.Build("levelselector");
+		UIBasicStats hud = Hud("levelselector");
 		EngineLoop.Step();
-		UIBasicStats hud = HudScene.hud;
 		System.Func<bool[]> shown = () => new[] { hud.settings.gameObject.activeSelf, hud.objectivesCount.gameObject.activeSelf, hud.energy.gameObject.activeSelf, hud.back.gameObject.activeSelf };
 		Assert.Equal(new[] { true, true, true, false }, shown());
 		ScreenManager.script.gotoScene("level1", true);
@@ -179,26 +185,13 @@ public class HudTests {
 
 	[Fact]
 	public void QuestsTextIsSingularAtOneAndBackUsesItsDestination() {
-		HudScene.Build("level1");
+		UIBasicStats hud = Hud("level1");
 		ProgressManager.script.objectiveProgress.clearObjective("level1", "a");
 		EngineLoop.Step();
-		HudScene.hud.onObjectivesClick();
+		hud.onObjectivesClick();
 		Assert.StartsWith("You have cleared 1 quest,", Find<OverlayObjective>().content.text);
-		HudScene.hud.setBackDestination("level2");
-		HudScene.hud.useBackButton();
+		hud.setBackDestination("level2");
+		hud.useBackButton();
 		Assert.Equal("level2", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void PriceAfterInventoryShowsAtOnceAndUnknownIdLeavesText() {
-		HudScene.Build("levelselector");
-		InAppStore.catalog.Add(new Product("coins_100", "usd 0.99"));
-		EngineLoop.Step();
-		Text lower = Price("coins_100", false);
-		Text unknown = Price("nope", true);
-		EngineLoop.Step();
-		Assert.Equal("usd 0.99", lower.text);
-		Assert.Equal("...", unknown.text);
-		Assert.Contains("Warning: Product was not found, maybe shopId is wrong", Debug.logged);
 	}
 }

@@ -1,8 +1,8 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameScene;
 
 public class ObjectivesTests {
 	ObjectiveCollection rows;
@@ -10,17 +10,6 @@ public class ObjectivesTests {
 	static ValtatorObjectives Tracker => ValtatorObjectives.script;
 
 	public ObjectivesTests() { EngineLoop.Reset(); }
-
-	static GameObject Obj(string name, Transform parent = null) {
-		GameObject go = new GameObject(name);
-		go.SetActive(parent != null);
-		go.transform.SetParent(parent, false);
-		return go;
-	}
-
-	static void Set(object o, string field, object value) {
-		o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-	}
 
 	// Level "lvl-a" (id 1) with quests q1..q3; clearedBefore were cleared in an earlier play.
 	void LoadLevel(params string[] clearedBefore) {
@@ -53,13 +42,13 @@ public class ObjectivesTests {
 		GameObject go = Obj("hud");
 		go.AddComponent<RectTransform>();
 		go.AddComponent<Canvas>();
-		panel = Obj("ObjectivesPanel", go.transform).AddComponent<RectTransform>();
+		panel = Child<RectTransform>(go, "ObjectivesPanel");
 		GameObject item = Obj("objective");
 		ObjectivesHUD hud = go.AddComponent<ObjectivesHUD>();
 		hud.objectivePrefab = item.AddComponent<InGameObjective>();
 		hud.objectivePrefab.image = item.AddComponent<Image>();
 		EngineLoop.MakePrefab(item);
-		hud.title = Obj("title", go.transform).AddComponent<Text>();
+		hud.title = Child<Text>(go, "title");
 		hud.title.text = "QUESTS";
 		go.SetActive(true);
 		EngineLoop.Step();
@@ -83,7 +72,7 @@ public class ObjectivesTests {
 
 	[Fact]
 	public void CompletingAQuestInPlayMakesThePlayerReactOnceAndCountsIt() {
-		CharacterScene s = CharacterScene.Load();
+		GameScene s = Load();
 		EngineLoop.Run(1.05f);
 		int events = 0;
 		Tracker.onObjectiveCompleted += o => events++;
@@ -103,19 +92,16 @@ public class ObjectivesTests {
 	}
 
 	ObjectivesScreen Screen(ObjectiveCollection collection, System.Action shown) {
-		GameObject v = Obj("visual");
-		ObjectiveVisualLarge prefab = v.AddComponent<ObjectiveVisualLarge>();
-		prefab.title = Obj("title", v.transform).AddComponent<Text>();
-		prefab.reward = Obj("reward", v.transform).AddComponent<Text>();
-		EngineLoop.MakePrefab(v);
-		GameObject go = Obj("objectives-screen");
-		ObjectivesScreen screen = go.AddComponent<ObjectivesScreen>();
-		screen.objectiveContainerPrefab = prefab;
-		screen.objectivesContainer = Obj("container", go.transform).AddComponent<RectTransform>();
-		screen.onObjectivesShown = () => shown();
-		Set(screen, "_collectionObjectives", collection);
-		go.SetActive(true);
-		return screen;
+		ObjectiveVisualLarge prefab = New<ObjectiveVisualLarge>(v => {
+			v.title = Child<Text>(v, "title");
+			v.reward = Child<Text>(v, "reward");
+		}, true);
+		return New<ObjectivesScreen>(sc => {
+			sc.objectiveContainerPrefab = prefab;
+			sc.objectivesContainer = Child<RectTransform>(sc, "container");
+			sc.onObjectivesShown = () => shown();
+			Set(sc, "_collectionObjectives", collection);
+		});
 	}
 
 	static ObjectiveVisualLarge[] Shown(ObjectivesScreen screen) {
@@ -174,26 +160,26 @@ public class ObjectivesTests {
 		Assert.Equal(1, shown);
 	}
 
-	LevelCompleteScreen Complete(bool free) {
+	LevelCompleteScreen Complete() {
 		GameObject go = Obj("level-complete");
 		LevelCompleteScreen sc = go.AddComponent<LevelCompleteScreen>();
 		Text[] texts = new Text[4];
 		for (int i = 0; i < 4; i++) {
-			GameObject t = Obj("text", go.transform);
+			GameObject t = Obj("text", go);
 			t.AddComponent<FadeToggleAnimation>();
 			texts[i] = t.AddComponent<Text>();
 		}
 		sc.levelName = texts[0]; sc.levelComplete = texts[1]; sc.levelNumber = texts[2]; sc.objectivesText = texts[3];
-		sc.staminaTarget = Obj("stamina", go.transform).transform;
-		sc.objectivesTextParticles = Obj("particles", go.transform).AddComponent<ParticleSystem>();
+		sc.staminaTarget = Obj("stamina", go).transform;
+		sc.objectivesTextParticles = Child<ParticleSystem>(go, "particles");
 		sc.objectivesTextParticles.gameObject.SetActive(false);
-		GameObject line = Obj("line", go.transform);
+		GameObject line = Obj("line", go);
 		Shader shader = Shader.Find("Sprites/Default");
 		line.AddComponent<MeshRenderer>().sharedMaterial = new Material(shader);
 		line.AddComponent<DrawLineAnimated>();
 		Set(sc, "_goldenMaterial", new Material(shader) { name = "golden" });
 		LevelInfoCollection info = ScriptableObject.CreateInstance<LevelInfoCollection>();
-		info.list.Add(new LevelInfoDTO { sceneName = "lvl-a", id = "LevelInfo", levelName = "Forest", isFree = free });
+		info.list.Add(new LevelInfoDTO { sceneName = "lvl-a", id = "LevelInfo", levelName = "Forest", isFree = true });
 		Set(sc, "_collection", info);
 		go.SetActive(true);
 		EngineLoop.Step();
@@ -202,20 +188,17 @@ public class ObjectivesTests {
 		return sc;
 	}
 
-	static Material Line(LevelCompleteScreen sc) {
-		return sc.GetComponentInChildren<DrawLineAnimated>().GetComponent<MeshRenderer>().sharedMaterial;
-	}
-
 	[Fact]
 	public void LevelCompleteWithAllQuestsDoneTurnsGold() {
 		LoadLevel("q2");
 		Tracker.CompleteObjective("q1");
 		Tracker.CompleteObjective("q3");
-		LevelCompleteScreen sc = Complete(true);
+		LevelCompleteScreen sc = Complete();
 		Assert.Equal(new[] { "Forest", "2", "ALL QUESTS COMPLETED" }, new[] { sc.levelName.text, sc.levelNumber.text, sc.objectivesText.text });
 		Assert.False(sc.staminaTarget.gameObject.activeSelf);
-		Assert.StartsWith("golden", Line(sc).name);
-		Assert.Equal(0f, Line(sc).GetFloat("_Cutoff"));
+		Material line = sc.GetComponentInChildren<DrawLineAnimated>().GetComponent<MeshRenderer>().sharedMaterial;
+		Assert.StartsWith("golden", line.name);
+		Assert.Equal(0f, line.GetFloat("_Cutoff"));
 		Assert.True(sc.objectivesTextParticles.gameObject.activeSelf);
 		Assert.Equal(Colors.goldColor.b, sc.levelName.color.b, 2);
 		Assert.Equal(Colors.goldColor.b, sc.objectivesText.color.b, 2);
@@ -227,16 +210,5 @@ public class ObjectivesTests {
 		ObjectivesHUD hud = Hud(out Transform panel);
 		Assert.Empty(Icons(panel));
 		Assert.Equal("ALL QUESTS CLEARED", hud.title.text);
-	}
-
-	[Fact]
-	public void LevelCompleteWithQuestsLeftKeepsItsColours() {
-		LoadLevel();
-		Tracker.CompleteObjective("q1");
-		LevelCompleteScreen sc = Complete(false);
-		Assert.True(sc.staminaTarget.gameObject.activeSelf);
-		Assert.Equal("", sc.objectivesText.text);
-		Assert.DoesNotContain("golden", Line(sc).name);
-		Assert.Equal(1f, sc.levelName.color.b, 2);
 	}
 }

@@ -1,22 +1,20 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameScene;
 
 public class PowerUpTests {
 	PowerUpsManager m;
-	CharacterScene s;
+	GameScene s;
 
 	public PowerUpTests() {
 		EngineLoop.Reset();
-		GameObject g = new GameObject("powerups");
-		g.SetActive(false);
-		m = g.AddComponent<PowerUpsManager>();
-		m.immortal = Asset("immortal", 3f);
-		m.distantPickup = Asset("distantPickup", -1f);
-		m.coinsx2 = Asset("coinsx2", 1f);
-		g.SetActive(true);
+		m = New<PowerUpsManager>(p => {
+			p.immortal = Asset("immortal", 3f);
+			p.distantPickup = Asset("distantPickup", -1f);
+			p.coinsx2 = Asset("coinsx2", 1f);
+		});
 	}
 
 	static PowerUp Asset(string name, float duration) {
@@ -26,30 +24,21 @@ public class PowerUpTests {
 		return p;
 	}
 
-	static T Child<T>(GameObject parent) where T : Component {
-		GameObject g = new GameObject("o");
-		g.transform.SetParent(parent.transform);
-		return g.AddComponent<T>();
-	}
-
 	static bool On(Component c) { return c.gameObject.activeSelf; }
 	static bool Paused() { return Pause.script.IsPaused(); }
 
 	PowerUpInstantiator Instantiator(PowerUp p, float rayTime) {
-		GameObject g = new GameObject("instantiator");
-		g.SetActive(false);
-		PowerUpInstantiator i = g.AddComponent<PowerUpInstantiator>();
-		i.powerUp = p;
-		i.character = s.bunny;
-		i.effect = Child<PowerUpEffect>(g);
-		(i.powerUpRay = Child<PowerUpRay>(g)).duration = rayTime;
-		i.powerUpRay.gameObject.SetActive(false);
-		g.SetActive(true);
-		return i;
+		return New<PowerUpInstantiator>(i => {
+			i.powerUp = p;
+			i.character = s.bunny;
+			i.effect = Child<PowerUpEffect>(i, "effect");
+			(i.powerUpRay = Child<PowerUpRay>(i, "ray")).duration = rayTime;
+			i.powerUpRay.gameObject.SetActive(false);
+		});
 	}
 
 	void Level() {
-		s = CharacterScene.Load();
+		s = Load();
 		new GameObject("animations").AddComponent<PowerUpAnimations>();
 	}
 
@@ -128,15 +117,16 @@ public class PowerUpTests {
 		h.AddComponent<RectTransform>().sizeDelta = new Vector2(1600f, 900f);
 		h.AddComponent<Canvas>();
 		PowerUpsHUD hud = h.AddComponent<PowerUpsHUD>();
-		Button expand = Child<Button>(h), bg = Child<Button>(h);
-		RectTransform[] rts = { Child<RectTransform>(h), Child<RectTransform>(h) };
+		Button expand = Child<Button>(h, "o"), bg = Child<Button>(h, "o");
+		RectTransform[] rts = { Child<RectTransform>(h, "o"), Child<RectTransform>(h, "o") };
 		LinePathV2 path = h.AddComponent<LinePathV2>();
-		path.controlPoints = new[] { Child<Transform>(h), Child<Transform>(h), Child<Transform>(h) };
+		path.controlPoints = new[] { Child<Transform>(h, "o"), Child<Transform>(h, "o"), Child<Transform>(h, "o") };
 		path.controlPoints[1].position = new Vector3(4f, 0f);
 		path.controlPoints[2].position = new Vector3(4f, 4f);
-		foreach (var f in new (string, object)[] { ("_expandButton", expand), ("_bgButton", bg), ("_path", path),
-			("_powerUpButtons", new[] { rts[0].gameObject.AddComponent<Button>(), rts[1].gameObject.AddComponent<Button>() }) })
-			typeof(PowerUpsHUD).GetField(f.Item1, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(hud, f.Item2);
+		Set(hud, "_expandButton", expand);
+		Set(hud, "_bgButton", bg);
+		Set(hud, "_path", path);
+		Set(hud, "_powerUpButtons", new[] { rts[0].gameObject.AddComponent<Button>(), rts[1].gameObject.AddComponent<Button>() });
 		h.SetActive(true);
 		EngineLoop.Run(1.05f);
 

@@ -43,10 +43,6 @@ namespace DG.Tweening {
 			return ToColor(target, duration, () => target.color, c => target.color = c, endValue);
 		}
 
-		public static Tweener DOFade(this Material target, float endValue, float duration) {
-			return ToAlpha(target, duration, () => target.color, c => target.color = c, endValue);
-		}
-
 		public static Tweener DOColor(this SpriteRenderer target, Color endValue, float duration) {
 			return ToColor(target, duration, () => target.color, c => target.color = c, endValue);
 		}
@@ -57,10 +53,6 @@ namespace DG.Tweening {
 
 		public static Tweener DOColor(this Graphic target, Color endValue, float duration) {
 			return ToColor(target, duration, () => target.color, c => target.color = c, endValue);
-		}
-
-		public static Tweener DOFade(this Graphic target, float endValue, float duration) {
-			return ToAlpha(target, duration, () => target.color, c => target.color = c, endValue);
 		}
 
 		static Tweener ToColor(object target, float duration, Func<Color> get, Action<Color> set, Color end) {
