@@ -27,7 +27,7 @@ public class GameScene {
 			typeof(ShopManager), typeof(StaminaManager), typeof(MainAudioListener) })
 			m.AddComponent(t);
 		m.AddComponent<Retention>().lightningsInterval = 10;
-		Child<AudioSource>(m, "die-1");
+		foreach (string sound in new[] { "die-1", "objective-complete-realtime-1" }) Child<AudioSource>(m, sound);
 		m.AddComponent<SoundEffects>();
 		m.AddComponent<OverlayManager>().overlays.AddRange(new Overlay[] {
 			New<OverlayCoinIAP>(null, true), New<OverlayEnergy>(null, true), New<OverlayLoading>(null, true),

@@ -82,6 +82,7 @@ public class ObjectivesTests {
 		EngineLoop.Run(0.28f);
 		Assert.Equal(1, events);
 		Assert.Equal(100, s.anim._objectiveParticles.emittedCount);
+		Assert.True(GameObject.Find("objective-complete-realtime-1").GetComponent<AudioSource>().isPlaying);
 		Assert.True(s.anim.spine.wobbleAmount > 0.1f);
 		Color horn = s.anim.lights.leftHornTip.color;
 		Assert.True(horn.b > 0.8f && horn.g < 0.1f);
