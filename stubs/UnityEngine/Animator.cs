@@ -5,15 +5,12 @@ namespace UnityEngine {
 	public class Animator : Behaviour {
 		readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
 		readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
-		readonly Dictionary<string, int> _ints = new Dictionary<string, int>();
 		public readonly List<string> triggers = new List<string>();
 		public float speed = 1f;
 
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public void SetBool(string name, bool value) { _bools[name] = value; }
-		public bool GetBool(string name) { bool v; _bools.TryGetValue(name, out v); return v; }
 		public void SetFloat(string name, float value) { _floats[name] = value; }
 		public float GetFloat(string name) { float v; _floats.TryGetValue(name, out v); return v; }
-		public void SetInteger(string name, int value) { _ints[name] = value; }
 	}
 }

@@ -6,6 +6,5 @@ namespace UnityEngine {
 		public RenderMode renderMode;
 		public Camera worldCamera;
 		public int sortingOrder;
-		public bool overrideSorting;
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
 			invokes.Add(new Pending { mb = this, name = methodName, at = Time.now + time, rate = repeatRate });
 		public void CancelInvoke(string methodName = null) => invokes.RemoveAll(p => Mine(p, methodName));
-		public bool IsInvoking(string methodName = null) => invokes.Any(p => Mine(p, methodName));
 		bool Mine(Pending p, string methodName) => ReferenceEquals(p.mb, this) && (methodName == null || p.name == methodName);
 
 		internal static void RunInvokes() {

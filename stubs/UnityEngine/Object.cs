@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
-		static int ids;
-		readonly int id = ++ids;
 		internal bool destroyed, pendingDestroy;
 		internal string _name = "";
 
@@ -16,7 +14,6 @@ namespace UnityEngine {
 			get => this is Component c ? c.go?._name : _name;
 			set { if (this is Component c) c.go._name = value; else _name = value; }
 		}
-		public int GetInstanceID() => id;
 
 		public static bool operator ==(Object a, Object b) {
 			bool an = (object)a == null || a.destroyed, bn = (object)b == null || b.destroyed;
@@ -26,7 +23,6 @@ namespace UnityEngine {
 		public static implicit operator bool(Object o) => o != null;
 
 		public static void Destroy(Object obj, float t = 0f) { if ((object)obj != null) EngineLoop.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if ((object)obj != null) EngineLoop.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject go = target as GameObject ?? (target as Component)?.go;
 			if (go != null) go.kept = true;

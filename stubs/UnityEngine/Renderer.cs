@@ -8,7 +8,6 @@ namespace UnityEngine {
 
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 
 		public Material sharedMaterial {
 			get { return _materials.Length > 0 ? _materials[0] : null; }
