@@ -2,5 +2,4 @@
 namespace UnityEngine.EventSystems {
 	public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 }

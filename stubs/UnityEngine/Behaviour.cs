@@ -11,7 +11,5 @@ namespace UnityEngine {
 				if (awoken && !go.prefab && go.activeInHierarchy) EngineLoop.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled => enabledRaw && go.activeInHierarchy;
 	}
 }
