@@ -100,6 +100,10 @@ public class PowerUpTests {
 		EngineLoop.Run(0.2f);
 		Assert.True(On(a.effect) && On(b.effect));
 		m.stopActivePowerUp(m.immortal);
+		m.activatePowerUp(m.immortal);
+		EngineLoop.Run(0.3f);
+		m.stopActivePowerUp(m.immortal);
+		EngineLoop.Run(1f);
 		Assert.False(On(a.effect));
 		s.bunny.transform.position = s.exit.transform.position;
 		EngineLoop.Run(0.1f);

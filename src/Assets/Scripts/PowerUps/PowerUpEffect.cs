@@ -6,6 +6,7 @@ public class PowerUpEffect : MonoBehaviour {
 	}
 
 	public void Off() {
+		CancelInvoke("On");
 		gameObject.SetActive(false);
 	}
 
