@@ -82,6 +82,8 @@ public class HudTests {
 
 	[Fact]
 	public void StaminaDisplayAnimatesRefillsAndShowsEternalEnergy() {
+		PlayerPrefs.SetInt("stamina", 1);
+		PlayerPrefs.SetString("retention_start", System.DateTime.UtcNow.AddSeconds(-25).Ticks.ToString());
 		Hud("levelselector");
 		Image timer = null, eternal = null;
 		UIStaminaDisplay display = New<UIStaminaDisplay>(d => {
@@ -91,16 +93,17 @@ public class HudTests {
 			eternal.gameObject.SetActive(false);
 		});
 		EngineLoop.Step();
-		Assert.Equal("5", display.text.text);
-		StaminaManager.script.useStamina(Vector2.zero, 2);
-		EngineLoop.Run(1f);
 		Assert.Equal("3", display.text.text);
+		Assert.Equal(0.5f, timer.fillAmount);
+		StaminaManager.script.useStamina(Vector2.zero, 1);
+		EngineLoop.Run(1f);
+		Assert.Equal("2", display.text.text);
 		Assert.True(ShopManager.script.system.wasInventoryLoaded() && s.staminaButton.interactable);
 		Assert.False(eternal.gameObject.activeSelf);
-		EngineLoop.Run(4.5f);
-		Assert.InRange(timer.fillAmount, 0.4f, 0.5f);
-		EngineLoop.Run(5f);
-		Assert.Equal("4", display.text.text);
+		StaminaManager.script.Stamina = 5;
+		PlayerPrefs.SetString("retention_start", System.DateTime.UtcNow.AddSeconds(-25).Ticks.ToString());
+		EngineLoop.Step();
+		Assert.True(Retention.script.GetSecondsLeft() == 10 && StaminaManager.script.Stamina == 5);
 		ShopManager.script.system.GrantForTest("eternal_energy");
 		EngineLoop.Step();
 		Assert.True(eternal.gameObject.activeSelf);
