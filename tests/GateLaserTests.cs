@@ -29,23 +29,67 @@ public class GateLaserTests {
 		return b;
 	}
 
-	[Fact]
-	public void LockGateShowsItsStatesAndPlaysTheUnlock() {
-		AudioSource sound = Add<AudioSource>(Add<SoundEffects>(), "gate-open");
-		ProCamera2DShake shake = Add<ProCamera2D>().gameObject.AddComponent<ProCamera2DShake>();
+	Transform piece;
+
+	LockGateVisual Gate() {
 		LockGateVisual gate = Add<LockGateVisual>();
 		gate.text = Add<TextMesh>();
 		gate.lockContainer = Go();
 		gate.unlockContainer = Go();
 		(gate.lockedIcon = Add<SpriteRenderer>(gate.lockContainer.transform, "LockIcon")).transform.localPosition = Vector3.up;
-		SpriteRenderer top = Add<SpriteRenderer>();
-		gate.topBlock = top.gameObject.AddComponent<SoarEffect>().transform;
+		gate.topBlock = Add<SpriteRenderer>().gameObject.AddComponent<SoarEffect>().transform;
 		gate.bottomBlock = Add<SoarEffect>().transform;
 		gate.bottomBlock.gameObject.AddComponent<SpriteRenderer>();
-		Transform piece = Wall(gate.topWall = Add<LSLockItemWall>());
+		piece = Wall(gate.topWall = Add<LSLockItemWall>());
 		Wall(gate.bottomWall = Add<LSLockItemWall>());
 		gate.burstParticles = Add<ParticleSystem>();
 		(gate.constantParticles = Add<ParticleSystem>()).gameObject.SetActive(false);
+		return gate;
+	}
+
+	// The level selector as its scene holds it: the camera and two gates that ask for one and for three quests.
+	LSLockItem[] Selector() {
+		root = Obj("selector");
+		Add<ProCamera2D>().gameObject.AddComponent<ProCamera2DShake>();
+		LSLockItem[] items = { Add<LSLockItem>(), Add<LSLockItem>() };
+		for (int i = 0; i < 2; i++) {
+			items[i].lockId = i;
+			items[i].objectivesToOpen = 1 + 2 * i;
+			items[i].visual = Gate();
+		}
+		root.SetActive(true);
+		return items;
+	}
+
+	[Fact]
+	public void SelectorGatesAskForQuestsOpenOnceAndRelockOnReset() {
+		Build("levelselector");
+		ObjectiveProgress progress = ProgressManager.script.objectiveProgress;
+		progress.clearObjective(Level, "coins");
+		LSLockItem[] gates = Selector();
+		int selectors = 0;
+		EngineLoop.onSceneLoad += name => { if (name == "levelselector") { selectors++; gates = Selector(); } };
+		EngineLoop.Step();
+		Assert.True(gates[1].visual.text.text == "2" && gates[0].visual.IsAnimating());
+		EngineLoop.Run(3f);
+		Assert.True(progress.isGateOpened(0) && !gates[0].visual.lockContainer.activeSelf && !gates[1].visual.IsAnimating());
+		Application.LoadLevel("levelselector");
+		EngineLoop.Step();
+		Assert.True(!gates[0].visual.lockContainer.activeSelf && !gates[0].visual.IsAnimating());
+		Application.LoadLevel(Level);
+		Application.LoadLevel("levelselector");
+		EngineLoop.Step();
+		LockGateVisual shown = gates[0].visual;
+		ProgressManager.script.resetProgress();
+		Assert.True(shown.lockContainer.activeSelf && !shown.unlockContainer.activeSelf && !progress.isGateOpened(0) && selectors == 3);
+	}
+
+	[Fact]
+	public void LockGateShowsItsStatesAndPlaysTheUnlock() {
+		AudioSource sound = Add<AudioSource>(Add<SoundEffects>(), "gate-open");
+		ProCamera2DShake shake = Add<ProCamera2D>().gameObject.AddComponent<ProCamera2DShake>();
+		LockGateVisual gate = Gate();
+		SpriteRenderer top = gate.topBlock.GetComponent<SpriteRenderer>();
 		root.SetActive(true);
 
 		gate.SetAmount(7);

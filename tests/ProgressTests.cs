@@ -95,44 +95,16 @@ public class ProgressTests {
 		pm.levelProgress.levelCleared(0);
 		pm.levelProgress.unlockLevel(1);
 		pm.objectiveProgress.clearObjective(0, "coins");
-		pm.objectiveProgress.gateOpened(3);
-		LockGateVisual gate = LockGate(3);
-		EngineLoop.Step();
-		gate.SetCleared();
 		var loads = new List<string>();
 		EngineLoop.onSceneLoad += loads.Add;
-		bool gateLocked = false;
-		EngineLoop.Schedule(0f, () => {
-			pm.resetProgress();
-			gateLocked = gate.lockContainer.activeSelf && !gate.unlockContainer.activeSelf;
-		});
-		EngineLoop.Step();
+		pm.resetProgress();
 
-		Assert.True(gateLocked);
 		Assert.Equal(new[] { Status.UNLOCKED, Status.LOCKED, Status.LOCKED }, Statuses(pm.levelProgress));
 		Assert.Equal(1, pm.levelProgress.numOfUnlockedLevels());
 		Assert.False(pm.objectiveProgress.isObjectiveCleared(0, "coins"));
 		Assert.Equal(0, pm.objectiveProgress.numOfClearedObjectives());
-		Assert.False(pm.objectiveProgress.isGateOpened(3));
 		Assert.Equal(new[] { "levelselector" }, loads);
-		Assert.True(gate == null);
 		Assert.True(Managers().isFirstTime());
-	}
-
-	// LSLockItem hands itself to the progress on Start.
-	static LockGateVisual LockGate(int id) {
-		GameObject go = new GameObject("lock");
-		go.SetActive(false);
-		LockGateVisual v = go.AddComponent<LockGateVisual>();
-		v.lockContainer = new GameObject("locked");
-		v.unlockContainer = new GameObject("unlocked");
-		new GameObject("LockIcon").AddComponent<SpriteRenderer>().transform.SetParent(v.lockContainer.transform);
-		v.text = new GameObject("text").AddComponent<TextMesh>();
-		LSLockItem item = go.AddComponent<LSLockItem>();
-		item.lockId = id;
-		item.visual = v;
-		go.SetActive(true);
-		return v;
 	}
 
 	[Fact]

@@ -25,6 +25,7 @@ namespace UnityEngine {
 		public GameObject(string name, params Type[] components) : this(name) { foreach (Type t in components) AddComponent(t); }
 
 		public void SetActive(bool value) {
+			if (destroyed) throw new InvalidOperationException($"The object of type 'GameObject' has been destroyed but you are still trying to access it ({name}).");
 			if (activeSelfRaw == value) return;
 			bool was = activeInHierarchy;
 			activeSelfRaw = value;
