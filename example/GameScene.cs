@@ -16,7 +16,8 @@ public class GameScene {
 
 	public static GameScene Build(string scene) {
 		ObjectiveCollection objectives = ScriptableObject.CreateInstance<ObjectiveCollection>();
-		foreach (string id in new[] { "coins", "flips" }) objectives.list.Add(new ObjectiveDTO { sceneName = Level, id = id });
+		objectives.list.Add(new ObjectiveDTO { sceneName = Level, id = "pickups", objectiveName = "COLLECT 2", coinReward = 10, target = 2 });
+		objectives.list.Add(new ObjectiveDTO { sceneName = Level, id = "jumps", objectiveName = "JUMP 3 TIMES", coinReward = 20, target = 3 });
 		Resources.Register("ObjectiveCollection", objectives);
 		Application.LoadLevel(scene);
 		GameScene s = new GameScene();
@@ -31,7 +32,7 @@ public class GameScene {
 		m.AddComponent<SoundEffects>();
 		m.AddComponent<OverlayManager>().overlays.AddRange(new Overlay[] {
 			New<OverlayCoinIAP>(null, true), New<OverlayEnergy>(null, true), New<OverlayLoading>(null, true),
-			New<OverlaySkip>(null, true), New<OverlayScore>(null, true),
+			New<OverlaySkip>(null, true), New<OverlayScore>(o => Score(o, objectives), true),
 			New<OverlayObjective>(o => Alert(o), true),
 			New<OverlayHoldConfirm>(o => { Alert(o); o.confirmText = Child<Text>(o, "confirm"); o.button = Child<HoldButton>(o, "button"); }, true),
 			New<OverlayDead>(o => o.dieText = Child<Text>(o, "die"), true),
@@ -54,6 +55,13 @@ public class GameScene {
 		GameObject level = Obj("level");
 		level.AddComponent<LevelInfo>().bounds = new Bounds(Vector3.zero, new Vector3(80f, 80f));
 		level.AddComponent<ValtatorObjectives>();
+		ObjectiveVisuals visuals = level.AddComponent<ObjectiveVisuals>();
+		foreach (string id in new[] { "pickups", "jumps" }) {
+			GameObject indicator = Obj(id + "-indicator");
+			indicator.AddComponent<Animation>();
+			EngineLoop.MakePrefab(indicator);
+			visuals.visuals.Add(new ObjectiveVisual { id = id, largeIndicator = indicator.AddComponent<ObjectiveLargeIndicator>() });
+		}
 		level.SetActive(true);
 		New<Camera>(c => c.gameObject.AddComponent<CameraStartZoom>().useWorldStartZoom = worldStartZoom);
 		New<PlatformResizer>(p => {
@@ -64,6 +72,7 @@ public class GameScene {
 		entrance.tag = "entrance";
 		entrance.AddComponent<Entrance>();
 		entrance.SetActive(true);
+		foreach (float x in new[] { 12f, 18f }) Trigger("pickup", new Vector3(x, 0.5f)).AddComponent<Pickup>();
 		s.exit = Trigger("exit", new Vector3(30f, 0.5f), 3f);
 		s.exit.AddComponent<Exit>();
 		s.Bunny();
@@ -120,6 +129,33 @@ public class GameScene {
 		WorldOffsetFromPoint light = Child<WorldOffsetFromPoint>(tip, "light");
 		light.point = tip;
 		return light.gameObject.AddComponent<DynamicLight>();
+	}
+
+	// The score overlay: this play's quests one by one, then the level-complete screen.
+	static void Score(OverlayScore o, ObjectiveCollection objectives) {
+		ObjectivesScreen quests = o.objectivesScreen = Child<ObjectivesScreen>(o, "objectives");
+		quests.objectiveContainerPrefab = New<ObjectiveVisualLarge>(v => { v.title = Child<Text>(v, "title"); v.reward = Child<Text>(v, "reward"); }, true);
+		quests.objectivesContainer = Child<RectTransform>(quests, "container");
+		Set(quests, "_collectionObjectives", objectives);
+		LevelCompleteScreen c = o.levelCompleteScreen = Child<LevelCompleteScreen>(o, "level-complete");
+		c.levelName = Fading(c, "name");
+		c.levelNumber = Fading(c, "number");
+		c.levelComplete = Fading(c, "complete", "LEVEL COMPLETE");
+		c.objectivesText = Fading(c, "quests", "QUESTS");
+		c.staminaTarget = Obj("stamina", c).transform;
+		(c.objectivesTextParticles = Child<ParticleSystem>(c, "particles")).gameObject.SetActive(false);
+		Set(c, "_goldenMaterial", new Material(Shader.Find("Sprites/Default")) { name = "golden" });
+		LevelInfoCollection info = ScriptableObject.CreateInstance<LevelInfoCollection>();
+		info.list.Add(new LevelInfoDTO { sceneName = Level, id = "LevelInfo", levelName = "FIRST STEPS", isFree = true });
+		info.list.Add(new LevelInfoDTO { sceneName = "level2", id = "LevelInfo", levelName = "THE FLIP" });
+		Set(c, "_collection", info);
+	}
+
+	static Text Fading(Component parent, string name, string text = "") {
+		Text t = Child<Text>(parent, name);
+		t.text = text;
+		t.gameObject.AddComponent<FadeToggleAnimation>();
+		return t;
 	}
 
 	static void Alert(OverlayAlert o) {

@@ -19,11 +19,13 @@ public static class Program {
 		bunny.onExit += () => Say("exited the level");
 		bunny.onGroundLeave += () => Say("left the ground");
 		bunny.onGroundEnter += (ground, speed) => Say("landed");
+		ValtatorObjectives.script.onObjectiveCompleted += o => Say("quest completed in play: " + o.getId());
+		LevelCompleteScreen complete = null;
 		string[] states = { "ENTRANCE", "AWAITING_START_TAP", "PLAYING", "DYING", "EXITING" };
 		string state = null, status = null;
 		HashSet<Overlay> open = new HashSet<Overlay>();
-		var taps = new Dictionary<int, bool> { [70] = true, [72] = false, [150] = true, [153] = false, [240] = true, [270] = false };
-		for (int frame = 0; frame < 60 * 10; frame++) {
+		var taps = new Dictionary<int, bool> { [70] = true, [72] = false, [150] = true, [153] = false, [240] = true, [270] = false, [330] = true, [332] = false };
+		for (int frame = 0; frame < 60 * 14; frame++) {
 			if (taps.TryGetValue(frame, out bool down)) Press(down);
 			EngineLoop.Step();
 			string now = states.FirstOrDefault(bunny.states.isState);
@@ -31,6 +33,11 @@ public static class Program {
 			string current = levels.getStatusForLevel(GameScene.Level).ToString();
 			if (current != status) Say(GameScene.Level + " status: " + (status = current));
 			foreach (Overlay o in Object.FindObjectsOfType<Overlay>().Where(open.Add)) Say("overlay opened: " + o.GetType().Name);
+			OverlayScore score = Object.FindObjectOfType<OverlayScore>();
+			if (complete == null && score != null && score.levelCompleteScreen.levelComplete.color.a > 0f) {
+				complete = score.levelCompleteScreen;
+				Say($"level-complete screen: {complete.levelComplete.text}, {complete.levelNumber.text} {complete.levelName.text}, {complete.objectivesText.text}");
+			}
 		}
 		Say($"{GameScene.Level}: {status}, {bunny.jumps} jumps, {bunny.getTimePlayed():0.0}s played");
 		Say($"progress: {levels.numOfUnlockedLevels()} of {Levels.script.getNumOfLevels()} levels unlocked, "

@@ -105,24 +105,34 @@ public class CharacterTests {
 	}
 
 	[Fact]
-	public void ExitClearsTheLevelGoesInAndShowsTheScore() {
+	public void PlayOverThePickupsCompletesTheirQuestAndTheExitClearsTheLevelAndShowsTheScore() {
+		PlayerPrefs.SetInt("pm_progress_cleared_0_jumps", 1);
 		Playing();
 		int exits = 0;
 		s.bunny.onExit += () => exits++;
-		ValtatorObjectives.script.CompleteObjective("coins");
+		string done = "";
+		ValtatorObjectives.script.onObjectiveCompleted += o => done += o.getId() + " ";
+		s.bunny.jumps = 3;
+		EngineLoop.Run(4.5f);
+		Assert.Equal("pickups ", done);
 		s.exit.transform.position = s.bunny.transform.position + Vector3.right;
 		EngineLoop.Run(0.05f);
-		Assert.True(Is("EXITING") && Sent("progress_complete:level1:50"));
+		Assert.True(Is("EXITING") && Sent("progress_complete:level1:100"));
 		Assert.Equal(LevelProgress.LevelStatus.CLEARED, ProgressManager.script.levelProgress.getStatusForLevel(0));
 		Assert.Equal(Level, SessionData.script.newlyCompeletedLevelSceneName);
 		EngineLoop.Run(0.4f);
 		Assert.Null(Object.FindObjectOfType<OverlayScore>());
 		EngineLoop.Run(0.1f);
-		Assert.NotNull(Object.FindObjectOfType<OverlayScore>());
+		OverlayScore score = Object.FindObjectOfType<OverlayScore>();
+		Assert.True(ProgressManager.script.objectiveProgress.isObjectiveCleared(0, "pickups"));
 		EngineLoop.Run(1.5f);
 		Assert.Equal(1, exits);
 		Assert.Equal(s.exit.transform.position.x, x, 2);
 		Assert.True(CharacterBehaviour.GetTries() == 0 && Sent("event:diffculty:level1:1"));
+		Assert.Equal("QUESTS", score.levelCompleteScreen.objectivesText.text);
+		EngineLoop.Run(1.3f);
+		Assert.Equal("ALL QUESTS COMPLETED", score.levelCompleteScreen.objectivesText.text);
+		Assert.Equal("pickups ", done);
 	}
 
 	[Fact]

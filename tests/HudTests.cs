@@ -150,10 +150,10 @@ public class HudTests {
 		EngineLoop.Run(0.5f);
 		Assert.True(skip == null);
 		Assert.False(dead == null);
-		manager.AddOverlay(manager.GetOverlay<OverlayScore>(), true);
+		manager.AddOverlay(manager.GetOverlay<OverlayLoading>(), true);
 		EngineLoop.Run(0.5f);
 		Assert.True(dead == null);
-		Assert.NotNull(Find<OverlayScore>());
+		Assert.NotNull(Find<OverlayLoading>());
 	}
 
 	[Fact]

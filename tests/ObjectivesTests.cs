@@ -77,8 +77,8 @@ public class ObjectivesTests {
 		int events = 0;
 		Tracker.onObjectiveCompleted += o => events++;
 		Material decal = s.anim.decal.GetComponent<MeshRenderer>().material;
-		Tracker.CompleteObjective("coins");
-		Tracker.CompleteObjective("coins");
+		Tracker.CompleteObjective("jumps");
+		Tracker.CompleteObjective("jumps");
 		EngineLoop.Run(0.28f);
 		Assert.Equal(1, events);
 		Assert.Equal(100, s.anim._objectiveParticles.emittedCount);

@@ -5,4 +5,5 @@ public class ObjectiveDTO {
     public string objectiveName;
     public string objectiveDescription;
     public int coinReward;
+    public int target;
 }

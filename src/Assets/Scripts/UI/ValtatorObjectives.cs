@@ -9,6 +9,7 @@ public class ValtatorObjectives : MonoBehaviour {
 
     private int _levelId;
     private List<Objective> _objectives = new List<Objective>();
+    private List<ObjectiveDTO> _rows = new List<ObjectiveDTO>();
     private List<string> _clearedOnForehand = new List<string>();
     private List<Objective> _completed = new List<Objective>();
 
@@ -25,10 +26,42 @@ public class ValtatorObjectives : MonoBehaviour {
                 continue;
             }
             _objectives.Add(new Objective(dto.id));
+            _rows.Add(dto);
             if (ProgressManager.script.objectiveProgress.isObjectiveCleared(_levelId, dto.id))
             {
                 _clearedOnForehand.Add(dto.id);
             }
+        }
+    }
+
+    // while the level plays, a quest completes when the character's counter that its id names reaches its target
+    public void Update()
+    {
+        if (Character.script == null || !Character.script.states.isPlaying())
+        {
+            return;
+        }
+        foreach (ObjectiveDTO dto in _rows)
+        {
+            if (!_clearedOnForehand.Contains(dto.id) && GetCounter(dto.id) >= dto.target)
+            {
+                CompleteObjective(dto.id);
+            }
+        }
+    }
+
+    private int GetCounter(string id)
+    {
+        switch (id)
+        {
+            case "pickups":
+                return Character.script.pickups;
+            case "flips":
+                return Character.script.flips;
+            case "jumps":
+                return Character.script.jumps;
+            default:
+                return int.MinValue;
         }
     }
 
