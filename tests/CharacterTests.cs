@@ -33,11 +33,13 @@ public class CharacterTests {
 	[Fact]
 	public void LevelStartsOutOfTheEntranceOnATapNotOverTheUI() {
 		s = Load();
+		s.bunny.transform.rotation = Quaternion.Euler(0f, 0f, -10f);
 		EngineLoop.Step();
 		Assert.True(Is("ENTRANCE") && Sent("progress_start:level1:0"));
 		Assert.Equal(3f, s.body.material.GetFloat("_StencilComp"));
 		EngineLoop.Run(0.6f);
 		Assert.Equal(8f, s.body.material.GetFloat("_StencilComp"));
+		Assert.Equal(-1f, s.bunny.playerGravity.y, 3);
 		EngineLoop.Run(0.45f);
 		Assert.True(Is("AWAITING_START_TAP"));
 		Assert.Equal(0f, x, 3);
@@ -158,10 +160,14 @@ public class CharacterTests {
 
 	[Fact]
 	public void SpineHornLightsDecalAndSpeedInfoWork() {
-		Playing();
-		EngineLoop.Run(0.3f);
+		s = Load();
 		Spine spine = s.anim.spine;
+		spine.GetComponent<Rigidbody2D>().mass = 2f;
+		EngineLoop.Run(1.05f);
+		Tap();
+		EngineLoop.Run(0.3f);
 		Assert.Equal(31, GameObject.Find("links").transform.childCount);
+		Assert.Equal(1f, GameObject.Find("link-0").GetComponent<Rigidbody2D>().gravityScale);
 		SpinePointInfo head = spine.getPointOnPath(0f), tail = spine.getPointOnPath(1f);
 		Assert.Equal(0f, Vector2.Distance(head.midPos, spine.transform.position), 3);
 		Assert.InRange(Vector2.Distance(head.midPos, tail.midPos), 1f, spine.maxLength * spine.stretchRatio);
@@ -184,6 +190,7 @@ public class CharacterTests {
 		Color decal = s.anim.decal.GetComponent<MeshRenderer>().material.color;
 		Assert.True(decal.g < 1f && decal.r == 1f);
 		Assert.Equal(body.velocity.x * 0.02f, s.bunny.speedInfo.getVelocityRealtime().x, 2);
+		Assert.Equal(body.velocity.x, s.bunny.speedInfo.getVelocity().x, 0);
 	}
 
 	[Fact]

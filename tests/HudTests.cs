@@ -86,12 +86,14 @@ public class HudTests {
 		PlayerPrefs.SetString("retention_start", System.DateTime.UtcNow.AddSeconds(-25).Ticks.ToString());
 		Hud("levelselector");
 		Image timer = null, eternal = null;
-		UIStaminaDisplay display = New<UIStaminaDisplay>(d => {
+		System.Func<UIStaminaDisplay> Display = () => New<UIStaminaDisplay>(d => {
 			d.text = Child<Text>(d, "count");
 			Set(d, "_retentionTimer", timer = Child<Image>(d, "timer"));
 			Set(d, "_eternalEnergy", eternal = Child<Image>(d, "eternal"));
 			eternal.gameObject.SetActive(false);
 		});
+		Object.Destroy(Display().gameObject, 0.001f);
+		UIStaminaDisplay display = Display();
 		EngineLoop.Step();
 		Assert.Equal("3", display.text.text);
 		Assert.Equal(0.5f, timer.fillAmount);

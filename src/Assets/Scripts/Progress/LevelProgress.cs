@@ -119,22 +119,22 @@ public class LevelProgress : Progress {
         dispatchOnLocked(new ProgressDto(ProgressDto.Types.LEVEL, 0, lvlNum));
     }
 
-    public void isLevelCompleted(string lvlName) {
-        isLevelCompleted(Levels.script.getIdForLevel(lvlName));
+    public bool isLevelCompleted(string lvlName) {
+        return isLevelCompleted(Levels.script.getIdForLevel(lvlName));
     }
     public bool isLevelCompleted(int lvlNum) {
         return SaveDataManager.getSystem().getInt(LEVEL_LOCATION + lvlNum + LEVEL_STATUS) >= LevelStatus.CLEARED.GetHashCode();
     }
 
-    public void isLevelUnlocked(string lvlName) {
-        isLevelUnlocked(Levels.script.getIdForLevel(lvlName));
+    public bool isLevelUnlocked(string lvlName) {
+        return isLevelUnlocked(Levels.script.getIdForLevel(lvlName));
     }
     public bool isLevelUnlocked(int lvlNum) {
         return SaveDataManager.getSystem().getInt(LEVEL_LOCATION + lvlNum + LEVEL_STATUS) >= LevelStatus.UNLOCKED.GetHashCode();
     }
 
-    public void isLevelLocked(string lvlName) {
-        isLevelLocked(Levels.script.getIdForLevel(lvlName));
+    public bool isLevelLocked(string lvlName) {
+        return isLevelLocked(Levels.script.getIdForLevel(lvlName));
     }
     public bool isLevelLocked(int lvlNum) {
         return SaveDataManager.getSystem().getInt(LEVEL_LOCATION + lvlNum + LEVEL_STATUS) <= LevelStatus.LOCKED.GetHashCode();

@@ -78,6 +78,9 @@ public class ProgressManager : MonoBehaviour {
         } else {
             levelProgress = new LevelProgress(this);
             levelProgress.clearProgress();
+
+            objectiveProgress = new ObjectiveProgress(this);
+            objectiveProgress.clearProgress();
         }
 		
 	}

@@ -47,7 +47,8 @@ public class LockGateVisual : MonoBehaviour
 
     public void SetCleared()
     {
-        StopCoroutine(UnlockAnimation());
+        StopAllCoroutines();
+        _animating = false;
         unlockContainer.SetActive(true);
         lockContainer.SetActive(false);
     }
@@ -100,9 +101,9 @@ public class LockGateVisual : MonoBehaviour
 
         yield return new WaitForSeconds(0.1f);
 
+        _animating = false;
         if (onUnlockAnimationComplete != null)
         {
-            _animating = false;
             onUnlockAnimationComplete();
         }
     }

@@ -32,6 +32,7 @@ public class LockGateWallContainer : MonoBehaviour
 
     public void ResetPos()
     {
+        StopAllCoroutines();
         for (int i = 0; i < _wallPiece.Length; i++)
         {
             _wallPiece[i].localPosition = _startPosition[i];

@@ -91,7 +91,7 @@ public class HornLights : MonoBehaviour
 		DOTween.To(() => _tweenedColor, delegate(Color x)
 		{
 			_tweenedColor = x;
-		}, colors[color], time).SetEase(ease);
+		}, colors[color], time).SetEase(ease).SetTarget(this);
 		_isOn = true;
 	}
 
@@ -105,7 +105,7 @@ public class HornLights : MonoBehaviour
 		DOTween.To(() => _tweenedColor, delegate(Color x)
 		{
 			_tweenedColor = x;
-		}, color, time).SetEase(ease);
+		}, color, time).SetEase(ease).SetTarget(this);
 		_isOn = true;
 	}
 
@@ -135,7 +135,13 @@ public class HornLights : MonoBehaviour
 	private void CancelAllInvokesAndTweens()
 	{
 		CancelInvoke();
-		DOTween.Kill(_tweenedColor);
+		_colorChangesAllowed = true;
+		DOTween.Kill(this);
+	}
+
+	public void OnDestroy()
+	{
+		_entrance.onMaskableOutOfEntrance -= returnToStartColor;
 	}
 
 	public void turnOffHorns(float time = 0.2f)

@@ -69,6 +69,7 @@ public class Spine : MonoBehaviour
 	{
 		Pause.script.onPause -= OnPause;
 		Pause.script.onResume -= OnResume;
+		Destroy(_bodiesContainer);
 	}
 
 	public void Update()
@@ -149,7 +150,7 @@ public class Spine : MonoBehaviour
 			circleCollider2D.sharedMaterial = _cachedCollider.sharedMaterial;
 			circleCollider2D.offset = _cachedCollider.offset;
 			Rigidbody2D rigidbody2D = gameObject.AddComponent<Rigidbody2D>();
-			rigidbody2D.gravityScale = _cachedRigidbody.mass;
+			rigidbody2D.gravityScale = _cachedRigidbody.gravityScale;
 			rigidbody2D.freezeRotation = _cachedRigidbody.freezeRotation;
 			rigidbody2D.collisionDetectionMode = _cachedRigidbody.collisionDetectionMode;
 			gameObject.transform.position = _cachedTransform.position + new Vector3(-1f * precision * (float)i, 0f);

@@ -160,7 +160,7 @@ public class Character : CharacterBehaviour
 
 	public void Start()
 	{
-		this._entrance = GameObject.FindWithTag("entrance").GetComponent<Entrance>();
+		this._entrance = GameObject.FindWithTag("entrance")?.GetComponent<Entrance>();
 		if (this._entrance == null)
 		{
 			Debug.LogError("Please open this scene before playing it from the level selector!");
@@ -236,6 +236,7 @@ public class Character : CharacterBehaviour
 		if (this.states.isState("AWAITING_START_TAP"))
 		{
 			this.startTimeStamp = Time.time;
+			this._pauseTime = 0f;
 			this.states.setState("PLAYING");
 			base.dispatchOnCharacterStartsWalking();
 		}
@@ -468,7 +469,7 @@ public class Character : CharacterBehaviour
 	private Vector2 getPlayerGravity()
 	{
 		float num = Mathf.Abs(this.cachedTransform.eulerAngles.z) + 45f;
-		if (num > 0f && num <= 90f)
+		if ((num > 0f && num <= 90f) || num > 360f)
 		{
 			return -Vector2.up;
 		}

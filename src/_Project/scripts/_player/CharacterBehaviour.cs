@@ -122,9 +122,9 @@ public class CharacterBehaviour : MonoBehaviour
 		if (this.onGroundEnter != null)
 		{
 			this.onGroundEnter(platform, this.speedInfo);
-			this._currentPlatform = platform;
-			this._currentPlatformResizer = this._currentPlatform.GetComponent<PlatformResizer>();
 		}
+		this._currentPlatform = platform;
+		this._currentPlatformResizer = this._currentPlatform.GetComponent<PlatformResizer>();
 	}
 
 	protected GameObject getCurrentPlatform()

@@ -37,12 +37,13 @@ public class BezierCircleRender : AbstractLineData {
 	public void Awake() {
 		if (startPoint == null || endPoint == null) {
 			Debug.Log("BezierCircleRender :: Start or end point reference is not set or null on " + gameObject.name);
+			return;
 		}
 		renderLine();
 	}
 
 	public void Update() {
-		if (quality <= 0) {
+		if (quality <= 0 || startPoint == null || endPoint == null) {
 			return;
 		}
 		if (!dynamicProperties && !startPoint.hasChanged && !endPoint.hasChanged) {

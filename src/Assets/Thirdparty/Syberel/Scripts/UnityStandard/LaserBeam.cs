@@ -43,7 +43,7 @@ public class LaserBeam : MonoBehaviour, ISwitchable
 		laserOffshoot.Play();
 		if (_collidingWithObject == false) {
 			ShowSparks();
-			beam.transform.DOScaleX(getLengthFromPercentage(1f), 0.2f).OnComplete(HideSparks);
+			beam.transform.DOScaleX(getLengthFromPercentage(1f) / _spriteSize.x, 0.2f).OnComplete(HideSparks);
 		}
 	}
 

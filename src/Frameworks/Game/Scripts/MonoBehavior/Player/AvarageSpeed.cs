@@ -31,7 +31,7 @@ public class AvarageSpeed : MonoBehaviour {
 			float dt = _timeSinceLastSpeedCalculation;
 			_timeSinceLastSpeedCalculation = 0;
 			Vector3 newPos = _cachedRigidbody.position;
-			_velocity = (newPos - _oldPos) / 1 * dt;
+			_velocity = (newPos - _oldPos) / dt;
 			_oldPos = newPos;
 			_magnitude = _velocity.magnitude;
 		}

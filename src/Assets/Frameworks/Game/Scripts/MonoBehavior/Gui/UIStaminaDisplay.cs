@@ -57,6 +57,8 @@ public class UIStaminaDisplay : UIResourceCounter {
 
 	public void OnDestroy() {
 		StaminaManager.script.onStaminaChange -= onChange;
+		ShopManager.script.system.onInventoryLoaded -= OnShopReady;
+		ShopManager.script.system.onPurchaseDone -= OnPurchaseDone;
 	}
 
 	public void updateTimerIcon() {
