@@ -54,7 +54,7 @@ public class GameScene {
 		GameScene s = Build(Level);
 		GameObject level = Obj("level");
 		level.AddComponent<LevelInfo>().bounds = new Bounds(Vector3.zero, new Vector3(80f, 80f));
-		level.AddComponent<ValtatorObjectives>();
+		level.AddComponent<LevelObjectives>();
 		ObjectiveVisuals visuals = level.AddComponent<ObjectiveVisuals>();
 		foreach (string id in new[] { "pickups", "jumps" }) {
 			GameObject indicator = Obj(id + "-indicator");

@@ -19,7 +19,7 @@ public static class Program {
 		bunny.onExit += () => Say("exited the level");
 		bunny.onGroundLeave += () => Say("left the ground");
 		bunny.onGroundEnter += (ground, speed) => Say("landed");
-		ValtatorObjectives.script.onObjectiveCompleted += o => Say("quest completed in play: " + o.getId());
+		LevelObjectives.script.onObjectiveCompleted += o => Say("quest completed in play: " + o.getId());
 		LevelCompleteScreen complete = null;
 		string[] states = { "ENTRANCE", "AWAITING_START_TAP", "PLAYING", "DYING", "EXITING" };
 		string state = null, status = null;

@@ -113,7 +113,7 @@ public class CharacterTests {
 		int exits = 0;
 		s.bunny.onExit += () => exits++;
 		string done = "";
-		ValtatorObjectives.script.onObjectiveCompleted += o => done += o.getId() + " ";
+		LevelObjectives.script.onObjectiveCompleted += o => done += o.getId() + " ";
 		s.bunny.jumps = 3;
 		EngineLoop.Run(4.5f);
 		Assert.Equal("pickups ", done);

@@ -7,7 +7,7 @@ using static GameScene;
 public class ObjectivesTests {
 	ObjectiveCollection rows;
 	Sprite[] pics = new Sprite[3];
-	static ValtatorObjectives Tracker => ValtatorObjectives.script;
+	static LevelObjectives Tracker => LevelObjectives.script;
 
 	public ObjectivesTests() { EngineLoop.Reset(); }
 
@@ -25,7 +25,7 @@ public class ObjectivesTests {
 		m.SetActive(true);
 		foreach (string id in clearedBefore) ProgressManager.script.objectiveProgress.clearObjective(1, id);
 		GameObject g = Obj("level");
-		g.AddComponent<ValtatorObjectives>();
+		g.AddComponent<LevelObjectives>();
 		g.AddComponent<OverlayManager>();
 		ObjectiveVisuals visuals = g.AddComponent<ObjectiveVisuals>();
 		for (int i = 0; i < 3; i++) {

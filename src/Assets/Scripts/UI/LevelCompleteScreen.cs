@@ -77,7 +77,7 @@ public class LevelCompleteScreen : MonoBehaviour {
 
     private float GetRemainingObjectives()
     {
-        return ValtatorObjectives.script.getRemainingObjectivesCount();
+        return LevelObjectives.script.getRemainingObjectivesCount();
     }
 
     private void Update()

@@ -44,11 +44,11 @@ public class ObjectivesHUD : MonoBehaviour
     public void CreateObjectives()
     {
         DestroyCurrentObjectives();
-        List<Objective> objectives = ValtatorObjectives.script.getAllObjectives();
+        List<Objective> objectives = LevelObjectives.script.getAllObjectives();
         bool noObjecitves = true;
         foreach (Objective objective in objectives)
         {
-            if (ValtatorObjectives.script.wasObjectiveCompletedOnForehand(objective))
+            if (LevelObjectives.script.wasObjectiveCompletedOnForehand(objective))
             {
                 continue;
             }

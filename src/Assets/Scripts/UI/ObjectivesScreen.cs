@@ -20,8 +20,8 @@ public class ObjectivesScreen : MonoBehaviour {
 
     public void Awake()
     {
-        _completedObjectives = ValtatorObjectives.script.GetAllCompletedObjectives();
-        ValtatorObjectives.script.MarkCompletedObjectivesAsCompleted();
+        _completedObjectives = LevelObjectives.script.GetAllCompletedObjectives();
+        LevelObjectives.script.MarkCompletedObjectivesAsCompleted();
     }
 
     public int ObjectivesCleared()

@@ -43,7 +43,7 @@ public class PlayerAnimation : MonoBehaviour
 		_animation = base.gameObject.GetComponent<Animator>();
 		_cachedTransform = base.transform;
 		spine.stretchRatio = spine.defaultRatio;
-		ValtatorObjectives.script.onObjectiveCompleted += onObjectiveCompleted;
+		LevelObjectives.script.onObjectiveCompleted += onObjectiveCompleted;
 		Pause.script.onPause += OnPause;
 		Pause.script.onResume += OnResume;
 	}
@@ -60,7 +60,7 @@ public class PlayerAnimation : MonoBehaviour
 
 	public void OnDestroy()
 	{
-		ValtatorObjectives.script.onObjectiveCompleted -= onObjectiveCompleted;
+		LevelObjectives.script.onObjectiveCompleted -= onObjectiveCompleted;
 		Pause.script.onPause -= OnPause;
 		Pause.script.onResume -= OnResume;
 	}

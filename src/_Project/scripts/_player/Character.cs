@@ -543,9 +543,9 @@ public class Character : CharacterBehaviour
 		{
 		case "exit":
 			ProgressManager.script.levelProgress.levelCleared(ScreenManager.script.lastPlayedLevelId());
-			if (ValtatorObjectives.script != null)
+			if (LevelObjectives.script != null)
 			{
-				AnalyticsManager.script.trackProgressComplete(Application.loadedLevelName, Mathf.RoundToInt(100f * ValtatorObjectives.script.getTotalCompletetionRatio()));
+				AnalyticsManager.script.trackProgressComplete(Application.loadedLevelName, Mathf.RoundToInt(100f * LevelObjectives.script.getTotalCompletetionRatio()));
 			}
 			this.exitEnter(GO);
 			break;

@@ -1,8 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class ValtatorObjectives : MonoBehaviour {
-    public static ValtatorObjectives script;
+public class LevelObjectives : MonoBehaviour {
+    public static LevelObjectives script;
 
     public delegate void ObjectiveEvent(Objective o);
     public event ObjectiveEvent onObjectiveCompleted;
