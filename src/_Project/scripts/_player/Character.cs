@@ -50,20 +50,16 @@ public class Character : CharacterBehaviour
 	private Vector2 _beforePauseVelocity = Vector2.zero;
 	private bool _isDead;
 
-	public Character()
-	{
-	}
-
 	public override void Awake()
 	{
 		base.Awake();
 		Character.script = this;
-		Maskable component = base.GetComponent<Maskable>();
-		component.addItem(this.cachedTransform);
-		GameObject gameObject = GameObject.Find("AudioListener");
-		if (gameObject != null)
+		Maskable maskable = base.GetComponent<Maskable>();
+		maskable.addItem(this.cachedTransform);
+		GameObject audioListener = GameObject.Find("AudioListener");
+		if (audioListener != null)
 		{
-			this._audioListener = gameObject.transform;
+			this._audioListener = audioListener.transform;
 		}
 		this._runForce = 28f;
 		this._raycastPosLeft = this.cachedTransform.Find("raycast-left");
@@ -96,16 +92,16 @@ public class Character : CharacterBehaviour
 
 	public float getTimePlayed()
 	{
-		if (MathUtils.isFloatEqual(this.startTimeStamp, 3.40282347E+38f))
+		if (MathUtils.isFloatEqual(this.startTimeStamp, float.MaxValue))
 		{
 			return 0f;
 		}
-		float num = Time.time - this.startTimeStamp - this._pauseTime;
+		float timePlayed = Time.time - this.startTimeStamp - this._pauseTime;
 		if (this._startPauseAt > 0f)
 		{
-			num -= Time.time - this._startPauseAt;
+			timePlayed -= Time.time - this._startPauseAt;
 		}
-		return num;
+		return timePlayed;
 	}
 
 	public void initAutoStart()
@@ -166,10 +162,10 @@ public class Character : CharacterBehaviour
 			Debug.LogError("Please open this scene before playing it from the level selector!");
 			return;
 		}
-		Maskable component = base.GetComponent<Maskable>();
+		Maskable maskable = base.GetComponent<Maskable>();
 		this._entrance.onMaskableVisible += new Entrance.EntranceEvent(this.onMaskableVisible);
 		this._entrance.onMaskableOutOfEntrance += new Entrance.EntranceEvent(this.onMaskableOutOfEntrance);
-		this._entrance.goOut(component, 0f);
+		this._entrance.goOut(maskable, 0f);
 		AnalyticsManager.script.trackProgressStart(Application.loadedLevelName);
 		Pause.script.onPause += new Pause.PauseEvent(this.OnPause);
 		Pause.script.onResume += new Pause.PauseEvent(this.OnResume);
@@ -289,13 +285,13 @@ public class Character : CharacterBehaviour
 			this._canJump = false;
 			this._fingerDownTime = 0f;
 			this.setAngleJustBeforeJumpRounded();
-			float num = 26f;
-			float num2 = base.getAngleJustBeforeJumpRounded() + 90f + ((!this.isRunningRight()) ? num : (-num));
-			float num3 = num2 * 0.0174532924f;
-			Vector2 vector = new Vector2(Mathf.Cos(num3), Mathf.Sin(num3));
+			float jumpTilt = 26f;
+			float jumpAngle = base.getAngleJustBeforeJumpRounded() + 90f + (this.isRunningRight() ? -jumpTilt : jumpTilt);
+			float jumpRadians = jumpAngle * Mathf.Deg2Rad;
+			Vector2 jumpDirection = new Vector2(Mathf.Cos(jumpRadians), Mathf.Sin(jumpRadians));
 			this.hasJumpForcePeaked = false;
 			this.cachedRigidbody.velocity = Vector2.zero;
-			this.cachedRigidbody.AddForce(vector * this._jumpForce * PerformanceDetect.script.getForceCorrection());
+			this.cachedRigidbody.AddForce(jumpDirection * this._jumpForce * PerformanceDetect.script.getForceCorrection());
 		}
 	}
 
@@ -312,7 +308,7 @@ public class Character : CharacterBehaviour
 			return;
 		}
 		Vector3 direction = this.cachedTransform.TransformDirection(Vector3.forward);
-		Quaternion b = Quaternion.LookRotation(direction, -this.playerGravity);
+		Quaternion targetRotation = Quaternion.LookRotation(direction, -this.playerGravity);
 		RaycastHit2D groundWithSides = this.getGroundWithSides(this._rayDistance);
 		if (groundWithSides.collider != null)
 		{
@@ -326,7 +322,7 @@ public class Character : CharacterBehaviour
 				this.SetHighestAirTime();
 				this._timeInAir = 0f;
 			}
-			b = Quaternion.LookRotation(direction, groundWithSides.normal);
+			targetRotation = Quaternion.LookRotation(direction, groundWithSides.normal);
 		}
 		else
 		{
@@ -338,9 +334,9 @@ public class Character : CharacterBehaviour
 		}
 		if (!this._isJumping)
 		{
-			this.cachedTransform.rotation = Quaternion.Slerp(this.cachedTransform.rotation, b, this._rotationSpeed * PerformanceDetect.script.getForceCorrection());
+			this.cachedTransform.rotation = Quaternion.Slerp(this.cachedTransform.rotation, targetRotation, this._rotationSpeed * PerformanceDetect.script.getForceCorrection());
 			MathUtils.addForceWithAngle(this.cachedRigidbody, this.cachedTransform.eulerAngles.z - 90f, this._downForce * PerformanceDetect.script.getForceCorrection());
-			MathUtils.addForceWithAngle(this.cachedRigidbody, this.cachedTransform.eulerAngles.z, (!this.isRunningRight()) ? (-this.getScaledRunForce() * PerformanceDetect.script.getForceCorrection()) : (this.getScaledRunForce() * PerformanceDetect.script.getForceCorrection()));
+			MathUtils.addForceWithAngle(this.cachedRigidbody, this.cachedTransform.eulerAngles.z, this.isRunningRight() ? (this.getScaledRunForce() * PerformanceDetect.script.getForceCorrection()) : (-this.getScaledRunForce() * PerformanceDetect.script.getForceCorrection()));
 		}
 		else
 		{
@@ -382,32 +378,31 @@ public class Character : CharacterBehaviour
 				}
 				if (this._fingerDownTime > this._maxJumpFingerDownTime * 0.2f && this.getFingerDownTimeRatio() < 1f)
 				{
-					float angleJustBeforeJumpRounded2 = base.getAngleJustBeforeJumpRounded();
-					float num = 0.9f * PerformanceDetect.script.getForceCorrection();
-					if (angleJustBeforeJumpRounded2 == 360f || angleJustBeforeJumpRounded2 == 0f)
+					float jumpDamping = 0.9f * PerformanceDetect.script.getForceCorrection();
+					if (angleJustBeforeJumpRounded == 360f || angleJustBeforeJumpRounded == 0f)
 					{
 						if (this.cachedRigidbody.velocity.y > 0f)
 						{
-							this.cachedRigidbody.velocity = new Vector2(this.cachedRigidbody.velocity.x, this.cachedRigidbody.velocity.y * num);
+							this.cachedRigidbody.velocity = new Vector2(this.cachedRigidbody.velocity.x, this.cachedRigidbody.velocity.y * jumpDamping);
 						}
 					}
-					else if (angleJustBeforeJumpRounded2 == 270f)
+					else if (angleJustBeforeJumpRounded == 270f)
 					{
 						if (this.cachedRigidbody.velocity.x > 0f)
 						{
-							this.cachedRigidbody.velocity = new Vector2(this.cachedRigidbody.velocity.x * num, this.cachedRigidbody.velocity.y);
+							this.cachedRigidbody.velocity = new Vector2(this.cachedRigidbody.velocity.x * jumpDamping, this.cachedRigidbody.velocity.y);
 						}
 					}
-					else if (angleJustBeforeJumpRounded2 == 180f)
+					else if (angleJustBeforeJumpRounded == 180f)
 					{
 						if (this.cachedRigidbody.velocity.y < 0f)
 						{
-							this.cachedRigidbody.velocity = new Vector2(this.cachedRigidbody.velocity.x, this.cachedRigidbody.velocity.y * num);
+							this.cachedRigidbody.velocity = new Vector2(this.cachedRigidbody.velocity.x, this.cachedRigidbody.velocity.y * jumpDamping);
 						}
 					}
-					else if (angleJustBeforeJumpRounded2 == 90f && this.cachedRigidbody.velocity.x < 0f)
+					else if (angleJustBeforeJumpRounded == 90f && this.cachedRigidbody.velocity.x < 0f)
 					{
-						this.cachedRigidbody.velocity = new Vector2(this.cachedRigidbody.velocity.x * num, this.cachedRigidbody.velocity.y);
+						this.cachedRigidbody.velocity = new Vector2(this.cachedRigidbody.velocity.x * jumpDamping, this.cachedRigidbody.velocity.y);
 					}
 				}
 			}
@@ -463,25 +458,25 @@ public class Character : CharacterBehaviour
 
 	public override float getAngleJustBeforeJumpRounded()
 	{
-		return (float)Mathf.RoundToInt(this._angleJustBeforeJump / 90f) * 90f;
+		return Mathf.RoundToInt(this._angleJustBeforeJump / 90f) * 90f;
 	}
 
 	private Vector2 getPlayerGravity()
 	{
-		float num = Mathf.Abs(this.cachedTransform.eulerAngles.z) + 45f;
-		if ((num > 0f && num <= 90f) || num > 360f)
+		float angle = Mathf.Abs(this.cachedTransform.eulerAngles.z) + 45f;
+		if ((angle > 0f && angle <= 90f) || angle > 360f)
 		{
 			return -Vector2.up;
 		}
-		if (num > 90f && num <= 180f)
+		if (angle > 90f && angle <= 180f)
 		{
 			return Vector2.right;
 		}
-		if (num > 180f && num <= 270f)
+		if (angle > 180f && angle <= 270f)
 		{
 			return Vector2.up;
 		}
-		if (num > 270f && num <= 360f)
+		if (angle > 270f && angle <= 360f)
 		{
 			return -Vector2.right;
 		}
@@ -491,8 +486,7 @@ public class Character : CharacterBehaviour
 	public RaycastHit2D getGround(float dist)
 	{
 		Vector2 direction = this.cachedTransform.TransformDirection(Vector2.up * -dist);
-		RaycastHit2D result = Physics2D.Raycast(this._raycastPosCenter.position, direction, dist, this.terrainMask);
-		return result;
+		return Physics2D.Raycast(this._raycastPosCenter.position, direction, dist, this.terrainMask);
 	}
 
 	public RaycastHit2D getGroundWithSides(float dist)
@@ -502,15 +496,13 @@ public class Character : CharacterBehaviour
 		{
 			return ground;
 		}
-		ground = this.getGroundLeft(dist);
-		return ground;
+		return this.getGroundLeft(dist);
 	}
 
 	public RaycastHit2D getGroundLeft(float dist)
 	{
 		Vector2 direction = this.cachedTransform.TransformDirection(Vector2.up * -dist);
-		RaycastHit2D result = Physics2D.Raycast(this._raycastPosLeft.position, direction, dist, this.terrainMask);
-		return result;
+		return Physics2D.Raycast(this._raycastPosLeft.position, direction, dist, this.terrainMask);
 	}
 
 	private bool hasRoof()
@@ -524,8 +516,7 @@ public class Character : CharacterBehaviour
 		{
 			return;
 		}
-		string tag = other.tag;
-		this.CheckTriggerTag(tag, other.gameObject);
+		this.CheckTriggerTag(other.tag, other.gameObject);
 	}
 
 	public void OnTriggerExit2D(Collider2D other)
@@ -538,8 +529,7 @@ public class Character : CharacterBehaviour
 
 	private void CheckTriggerTag(string tag, GameObject GO)
 	{
-		string text = tag;
-		switch (text)
+		switch (tag)
 		{
 		case "exit":
 			ProgressManager.script.levelProgress.levelCleared(ScreenManager.script.lastPlayedLevelId());
@@ -564,17 +554,17 @@ public class Character : CharacterBehaviour
 			break;
 		case "danger":
 		{
-			Danger component = GO.GetComponent<Danger>();
+			Danger danger = GO.GetComponent<Danger>();
 			if (this._isImmortal)
 			{
-				if (component.type == Danger.TYPES.BOUNDS)
+				if (danger.type == Danger.TYPES.BOUNDS)
 				{
-					this.Death(component, GO);
+					this.Death(danger, GO);
 				}
 			}
 			else
 			{
-				this.Death(component, GO);
+				this.Death(danger, GO);
 			}
 			break;
 		}
@@ -594,8 +584,8 @@ public class Character : CharacterBehaviour
 
 	private void exitEnter(GameObject ga)
 	{
-		Exit component = ga.GetComponent<Exit>();
-		if (component == null)
+		Exit exit = ga.GetComponent<Exit>();
+		if (exit == null)
 		{
 			return;
 		}
@@ -606,8 +596,8 @@ public class Character : CharacterBehaviour
 		SessionData.script.newlyCompeletedLevelSceneName = Application.loadedLevelName;
 		this.states.setState("EXITING");
 		base.dispatchOnBeforeExit();
-		Maskable component2 = base.GetComponent<Maskable>();
-		component.goIn(component2);
+		Maskable maskable = base.GetComponent<Maskable>();
+		exit.goIn(maskable);
 		this.cachedRigidbody.velocity = Vector2.zero;
 		base.Invoke("exitAnimationDone", 2f);
 	}
@@ -624,27 +614,27 @@ public class Character : CharacterBehaviour
 
 	private void pickup(GameObject ga)
 	{
-		Pickup component = ga.GetComponent<Pickup>();
-		if (component != null && !component.wasCollected)
+		Pickup item = ga.GetComponent<Pickup>();
+		if (item != null && !item.wasCollected)
 		{
 			this.pickups++;
-			component.collect();
-			base.dispatchOnPickup(component);
+			item.collect();
+			base.dispatchOnPickup(item);
 		}
 	}
 
 	private void portal(GameObject ga)
 	{
-		Portal component = ga.GetComponent<Portal>();
-		if (component == null)
+		Portal entered = ga.GetComponent<Portal>();
+		if (entered == null)
 		{
 			return;
 		}
-		if (component.canBeUsed())
+		if (entered.canBeUsed())
 		{
-			this.cachedRigidbody.position = component.portalOut.transform.position;
-			component.exit();
-			component.portalOut.enter();
+			this.cachedRigidbody.position = entered.portalOut.transform.position;
+			entered.exit();
+			entered.portalOut.enter();
 		}
 	}
 

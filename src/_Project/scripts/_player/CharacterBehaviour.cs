@@ -97,17 +97,17 @@ public class CharacterBehaviour : MonoBehaviour
 
 	public float getAngleRounded()
 	{
-		return (float)Mathf.RoundToInt(this.cachedTransform.rotation.eulerAngles.z / 90f) * 90f;
+		return Mathf.RoundToInt(this.cachedTransform.rotation.eulerAngles.z / 90f) * 90f;
 	}
 
 	public int getAngleRoundedId()
 	{
-		int num = Mathf.RoundToInt(this.cachedTransform.eulerAngles.z / 90f);
-		if (num == 4)
+		int angleId = Mathf.RoundToInt(this.cachedTransform.eulerAngles.z / 90f);
+		if (angleId == 4)
 		{
-			num = 0;
+			angleId = 0;
 		}
-		return num;
+		return angleId;
 	}
 
 	public virtual float getAngleJustBeforeJumpRounded()

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class CharacterBunny : Character
 {
-	public CharacterBunny()
-	{
-	}
-
 	public override void Awake()
 	{
 		base.Awake();
