@@ -40,8 +40,8 @@ public class Spine : MonoBehaviour
 
 	public void Start()
 	{
-		_cachedTransform = base.transform;
-		_cachedParentTransform = base.transform.parent;
+		_cachedTransform = transform;
+		_cachedParentTransform = transform.parent;
 		_cachedCollider = GetComponent<CircleCollider2D>();
 		_cachedRigidbody = GetComponent<Rigidbody2D>();
 		_end = _cachedTransform.Find("end");
@@ -81,37 +81,37 @@ public class Spine : MonoBehaviour
 	private void updateLinks()
 	{
 		int count = _bodies.Count;
-		Vector2 b = _cachedTransform.position;
-		Vector2 vector = (Vector2)_end.position - b;
-		float num = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
+		Vector2 previous = _cachedTransform.position;
+		Vector2 toEnd = (Vector2)_end.position - previous;
+		float endAngle = Mathf.Atan2(toEnd.y, toEnd.x) * Mathf.Rad2Deg;
 		for (int i = 0; i < count; i++)
 		{
-			Rigidbody2D rigidbody2D = _bodies[i];
-			float num2;
+			Rigidbody2D link = _bodies[i];
+			float straighten;
 			if (i < 1)
 			{
-				num2 = 1f;
+				straighten = 1f;
 			}
 			else
 			{
-				num2 = 1f - 1f / (float)(_bodies.Count - 1 - 1) * (float)(i - 1);
-				num2 -= 0.9f;
-				if (num2 < 0f)
+				straighten = 1f - 1f / (_bodies.Count - 1 - 1) * (i - 1);
+				straighten -= 0.9f;
+				if (straighten < 0f)
 				{
-					num2 = 0f;
+					straighten = 0f;
 				}
-				num2 *= 10f;
+				straighten *= 10f;
 			}
-			Vector2 vector2 = (Vector2)rigidbody2D.transform.position - b;
-			float num3 = Mathf.Atan2(vector2.y, vector2.x) * 57.29578f;
-			rigidbody2D.transform.position = b + MathUtils.getForceFromAngle(Mathf.LerpAngle(num3, num, num2), precision);
-			b = rigidbody2D.transform.position;
+			Vector2 fromPrevious = (Vector2)link.transform.position - previous;
+			float linkAngle = Mathf.Atan2(fromPrevious.y, fromPrevious.x) * Mathf.Rad2Deg;
+			link.transform.position = previous + MathUtils.getForceFromAngle(Mathf.LerpAngle(linkAngle, endAngle, straighten), precision);
+			previous = link.transform.position;
 		}
 	}
 
 	public bool isFlipped()
 	{
-		return !(Mathf.Round(_cachedParentTransform.lossyScale.x) == 1f);
+		return Mathf.Round(_cachedParentTransform.lossyScale.x) != 1f;
 	}
 
 	public void setVelocity(Vector2 force, float ratio)
@@ -119,8 +119,8 @@ public class Spine : MonoBehaviour
 		int count = _bodies.Count;
 		for (int i = 0; i < count; i++)
 		{
-			float num = Mathf.Abs(1f / (float)(count - 1) * (float)i - ratio);
-			_bodies[i].position += force * num;
+			float weight = Mathf.Abs(1f / (count - 1) * i - ratio);
+			_bodies[i].position += force * weight;
 		}
 	}
 
@@ -138,23 +138,23 @@ public class Spine : MonoBehaviour
 		_bodies = new List<Rigidbody2D>();
 		_bodiesContainer = new GameObject();
 		_bodiesContainer.name = "links";
-		int num = Mathf.CeilToInt(maxLength / precision) + 1;
-		for (int i = 0; i < num; i++)
+		int linkCount = Mathf.CeilToInt(maxLength / precision) + 1;
+		for (int i = 0; i < linkCount; i++)
 		{
-			GameObject gameObject = new GameObject();
-			gameObject.name = "link-" + i;
-			gameObject.layer = base.gameObject.layer;
-			gameObject.transform.parent = _bodiesContainer.transform;
-			CircleCollider2D circleCollider2D = gameObject.AddComponent<CircleCollider2D>();
-			circleCollider2D.radius = _cachedCollider.radius;
-			circleCollider2D.sharedMaterial = _cachedCollider.sharedMaterial;
-			circleCollider2D.offset = _cachedCollider.offset;
-			Rigidbody2D rigidbody2D = gameObject.AddComponent<Rigidbody2D>();
-			rigidbody2D.gravityScale = _cachedRigidbody.gravityScale;
-			rigidbody2D.freezeRotation = _cachedRigidbody.freezeRotation;
-			rigidbody2D.collisionDetectionMode = _cachedRigidbody.collisionDetectionMode;
-			gameObject.transform.position = _cachedTransform.position + new Vector3(-1f * precision * (float)i, 0f);
-			_bodies.Add(rigidbody2D);
+			GameObject link = new GameObject();
+			link.name = "link-" + i;
+			link.layer = gameObject.layer;
+			link.transform.parent = _bodiesContainer.transform;
+			CircleCollider2D linkCollider = link.AddComponent<CircleCollider2D>();
+			linkCollider.radius = _cachedCollider.radius;
+			linkCollider.sharedMaterial = _cachedCollider.sharedMaterial;
+			linkCollider.offset = _cachedCollider.offset;
+			Rigidbody2D linkBody = link.AddComponent<Rigidbody2D>();
+			linkBody.gravityScale = _cachedRigidbody.gravityScale;
+			linkBody.freezeRotation = _cachedRigidbody.freezeRotation;
+			linkBody.collisionDetectionMode = _cachedRigidbody.collisionDetectionMode;
+			link.transform.position = _cachedTransform.position + new Vector3(-1f * precision * i, 0f);
+			_bodies.Add(linkBody);
 		}
 	}
 
@@ -170,33 +170,31 @@ public class Spine : MonoBehaviour
 			return;
 		}
 		int count = _bodies.Count;
-		float num = 0f;
-		Vector2 vector = _cachedTransform.transform.position;
-		_orderedSpinePts.Add(vector);
+		float length = 0f;
+		Vector2 point = _cachedTransform.position;
+		_orderedSpinePts.Add(point);
 		for (int i = 1; i < count; i++)
 		{
-			Vector2 vector2 = _bodies[i].transform.position;
-			while (Vector2.Distance(vector, vector2) >= precision)
+			Vector2 linkPos = _bodies[i].transform.position;
+			while (Vector2.Distance(point, linkPos) >= precision)
 			{
-				vector = Vector2.MoveTowards(vector, vector2, precision);
-				_orderedSpinePts.Add(vector);
-				num += precision;
+				point = Vector2.MoveTowards(point, linkPos, precision);
+				_orderedSpinePts.Add(point);
+				length += precision;
 			}
 		}
-		if (num < maxLength + 0.4f)
+		if (length < maxLength + 0.4f)
 		{
 			count = _orderedSpinePts.Count;
-			Vector2 vector3 = _orderedSpinePts[count - 2];
-			Vector2 vector4 = _orderedSpinePts[count - 1];
-			Vector2 vector5 = vector4 - vector3;
-			float num2 = Mathf.Atan2(vector5.y, vector5.x) * 57.29578f;
-			Vector2 to = vector4;
-			while (num < maxLength + 0.4f)
+			Vector2 last = _orderedSpinePts[count - 1];
+			Vector2 direction = last - _orderedSpinePts[count - 2];
+			float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+			while (length < maxLength + 0.4f)
 			{
-				Vector2 vector6 = to + MathUtils.getForceFromAngle(num2, precision);
-				_orderedSpinePts.Add(vector6);
-				num += precision;
-				to = vector6;
+				Vector2 next = last + MathUtils.getForceFromAngle(angle, precision);
+				_orderedSpinePts.Add(next);
+				length += precision;
+				last = next;
 			}
 		}
 	}
@@ -204,55 +202,54 @@ public class Spine : MonoBehaviour
 	public SpinePointInfo getPointOnPath(float ratio)
 	{
 		createOrderedTrailPts();
-		float num = _stretchRatio * ratio;
-		if (num > 1f)
+		float pathRatio = _stretchRatio * ratio;
+		if (pathRatio > 1f)
 		{
-			num = 1f;
+			pathRatio = 1f;
 		}
-		else if (num < 0f)
+		else if (pathRatio < 0f)
 		{
-			num = 0f;
+			pathRatio = 0f;
 		}
 		SpinePointInfo spinePointInfo = new SpinePointInfo();
-		float num2 = maxLength * num;
-		int num3 = Mathf.FloorToInt(num2 / precision);
-		if (num3 > _orderedSpinePts.Count - 2)
+		float distance = maxLength * pathRatio;
+		int index = Mathf.FloorToInt(distance / precision);
+		if (index > _orderedSpinePts.Count - 2)
 		{
 			return new SpinePointInfo();
 		}
-		float num4 = num2 - (float)num3 * precision;
-		float t = 1f / precision * num4;
-		Vector2 vector = _orderedSpinePts[num3];
-		Vector2 vector2 = _orderedSpinePts[num3 + 1];
-		Vector2 vector3 = vector - vector2;
-		spinePointInfo.angle = Mathf.Atan2(vector3.y, vector3.x) - (isFlipped() ? 3.1415927f : 0f);
-		spinePointInfo.midPos = Vector2.Lerp(vector, vector2, t);
-		spinePointInfo.angleDegrees = spinePointInfo.angle * 57.29578f;
+		float remainder = distance - index * precision;
+		float t = 1f / precision * remainder;
+		Vector2 from = _orderedSpinePts[index];
+		Vector2 to = _orderedSpinePts[index + 1];
+		Vector2 backwards = from - to;
+		spinePointInfo.angle = Mathf.Atan2(backwards.y, backwards.x) - (isFlipped() ? Mathf.PI : 0f);
+		spinePointInfo.midPos = Vector2.Lerp(from, to, t);
+		spinePointInfo.angleDegrees = spinePointInfo.angle * Mathf.Rad2Deg;
 		spinePointInfo.flipped = (isFlipped() ? (-1) : 1);
-		float num5 = 0.5f;
-		float num6 = num5 - ratio;
-		if (num6 < 0f)
+		float taperEnd = 0.5f;
+		float taper = taperEnd - ratio;
+		if (taper < 0f)
 		{
-			num6 = 0f;
+			taper = 0f;
 		}
 		else
 		{
-			num6 = 1f / num5 * num6;
+			taper = 1f / taperEnd * taper;
 		}
 		float startHeight = getStartHeight();
-		float num7 = Mathf.Lerp(startHeight, getCurrentHeight(), num6);
-		float d = (0f - num7) * 0.5f;
-		float num8 = (Mathf.Sin(Time.timeSinceLevelLoad * 10f + (1f - ratio) * 10f) + 1f) * 0.5f;
-		float num9 = wobbleAmount * num8;
-		spinePointInfo.botPos = spinePointInfo.midPos + MathUtils.getForceFromAngle(spinePointInfo.angleDegrees + 90f, d);
-		spinePointInfo.topPos = spinePointInfo.botPos + MathUtils.getForceFromAngle(spinePointInfo.angleDegrees + 90f, num7 + num9 * (1f - num6));
+		float height = Mathf.Lerp(startHeight, getCurrentHeight(), taper);
+		float bottomOffset = -height * 0.5f;
+		float wave = (Mathf.Sin(Time.timeSinceLevelLoad * 10f + (1f - ratio) * 10f) + 1f) * 0.5f;
+		float wobble = wobbleAmount * wave;
+		spinePointInfo.botPos = spinePointInfo.midPos + MathUtils.getForceFromAngle(spinePointInfo.angleDegrees + 90f, bottomOffset);
+		spinePointInfo.topPos = spinePointInfo.botPos + MathUtils.getForceFromAngle(spinePointInfo.angleDegrees + 90f, height + wobble * (1f - taper));
 		return spinePointInfo;
 	}
 
 	public float getCurrentHeight()
 	{
-		float y = mergeToRenderer.sprite.bounds.size.y * _cachedTransform.parent.localScale.y;
-		return y;
+		return mergeToRenderer.sprite.bounds.size.y * _cachedTransform.parent.localScale.y;
 	}
 
 	public float getStartHeight()
@@ -266,10 +263,7 @@ public class Spine : MonoBehaviour
 		{
 			killTweenerLength();
 		}
-		_tweenerLength = DOTween.To(() => stretchRatio, delegate(float val)
-		{
-			stretchRatio = val;
-		}, stretch, time).SetEase(curve).SetDelay(delay);
+		_tweenerLength = DOTween.To(() => stretchRatio, val => stretchRatio = val, stretch, time).SetEase(curve).SetDelay(delay);
 	}
 
 	public void changeWobble(float amount, float time, Ease curve, float delay = 0f)
@@ -278,10 +272,7 @@ public class Spine : MonoBehaviour
 		{
 			killTweenerWobble();
 		}
-		_tweenerWobble = DOTween.To(() => wobbleAmount, delegate(float val)
-		{
-			wobbleAmount = val;
-		}, amount, time).SetEase(curve).SetDelay(delay);
+		_tweenerWobble = DOTween.To(() => wobbleAmount, val => wobbleAmount = val, amount, time).SetEase(curve).SetDelay(delay);
 	}
 
 	public void killTweenerLength()
