@@ -15,15 +15,15 @@ public class CharacterDecal : MonoBehaviour
 
 	public void Awake()
 	{
-		if (base.transform.parent != null && base.transform.parent.parent != null)
+		if (transform.parent != null && transform.parent.parent != null)
 		{
-			Maskable component = base.transform.parent.parent.GetComponent<Maskable>();
-			if (component != null)
+			Maskable maskable = transform.parent.parent.GetComponent<Maskable>();
+			if (maskable != null)
 			{
-				component.addItem(base.transform);
+				maskable.addItem(transform);
 			}
 		}
-		base.transform.parent = null;
+		transform.parent = null;
 		_entrance = GameObject.FindWithTag("entrance").GetComponent<Entrance>();
 		_entrance.onMaskableOutOfEntrance += setStartColor;
 		_material = GetComponent<MeshRenderer>().material;

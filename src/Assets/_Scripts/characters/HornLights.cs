@@ -70,8 +70,8 @@ public class HornLights : MonoBehaviour
 	public void Start()
 	{
 		StartCoroutine("flickerLights");
-		leftLight.gameObject.SetActive(value: true);
-		rightLight.gameObject.SetActive(value: true);
+		leftLight.gameObject.SetActive(true);
+		rightLight.gameObject.SetActive(true);
 	}
 
 	public void flashColor(int color)
@@ -88,10 +88,7 @@ public class HornLights : MonoBehaviour
 			return;
 		}
 		_hornOpacity = !fullHornOpacity;
-		DOTween.To(() => _tweenedColor, delegate(Color x)
-		{
-			_tweenedColor = x;
-		}, colors[color], time).SetEase(ease).SetTarget(this);
+		DOTween.To(() => _tweenedColor, x => _tweenedColor = x, colors[color], time).SetEase(ease).SetTarget(this);
 		_isOn = true;
 	}
 
@@ -102,16 +99,13 @@ public class HornLights : MonoBehaviour
 			return;
 		}
 		_hornOpacity = !fullHornOpacity;
-		DOTween.To(() => _tweenedColor, delegate(Color x)
-		{
-			_tweenedColor = x;
-		}, color, time).SetEase(ease).SetTarget(this);
+		DOTween.To(() => _tweenedColor, x => _tweenedColor = x, color, time).SetEase(ease).SetTarget(this);
 		_isOn = true;
 	}
 
 	public void Die()
 	{
-		base.transform.parent = null;
+		transform.parent = null;
 		CancelAllInvokesAndTweens();
 		changeToColor(5, 0.2f);
 		_colorChangesAllowed = false;
@@ -157,9 +151,9 @@ public class HornLights : MonoBehaviour
 		Color color = new Color(_tweenedColor.r, _tweenedColor.g, _tweenedColor.b, _tweenedColor.a);
 		if (_isOn)
 		{
-			float num = UnityEngine.Random.Range(color.a - alphaFlicker, color.a + alphaFlicker);
-			num = Mathf.Clamp01(num);
-			color.a = num;
+			float alpha = UnityEngine.Random.Range(color.a - alphaFlicker, color.a + alphaFlicker);
+			alpha = Mathf.Clamp01(alpha);
+			color.a = alpha;
 		}
 		if (_lastLightRadius != lightRadius)
 		{
@@ -181,10 +175,10 @@ public class HornLights : MonoBehaviour
 	{
 		while (true)
 		{
-			float leftFlickerX = UnityEngine.Random.Range((0f - flickerAmount) * 0.5f, flickerAmount * 0.5f);
-			float leftFlickerY = UnityEngine.Random.Range((0f - flickerAmount) * 0.5f, flickerAmount * 0.5f);
-			float rightFlickerX = UnityEngine.Random.Range((0f - flickerAmount) * 0.5f, flickerAmount * 0.5f);
-			float rightFlickerY = UnityEngine.Random.Range((0f - flickerAmount) * 0.5f, flickerAmount * 0.5f);
+			float leftFlickerX = UnityEngine.Random.Range(-flickerAmount * 0.5f, flickerAmount * 0.5f);
+			float leftFlickerY = UnityEngine.Random.Range(-flickerAmount * 0.5f, flickerAmount * 0.5f);
+			float rightFlickerX = UnityEngine.Random.Range(-flickerAmount * 0.5f, flickerAmount * 0.5f);
+			float rightFlickerY = UnityEngine.Random.Range(-flickerAmount * 0.5f, flickerAmount * 0.5f);
 			_leftOffset.offset = new Vector3(leftFlickerX, leftFlickerY);
 			_rightOffset.offset = new Vector3(rightFlickerX, rightFlickerY);
 			yield return new WaitForSeconds(flickerTime);

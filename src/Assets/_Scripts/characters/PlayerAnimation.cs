@@ -40,8 +40,8 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		_blinkTime = Time.timeSinceLevelLoad + UnityEngine.Random.Range(2f, 12f);
 		_smileTime = Time.timeSinceLevelLoad + UnityEngine.Random.Range(2f, 12f);
-		_animation = base.gameObject.GetComponent<Animator>();
-		_cachedTransform = base.transform;
+		_animation = gameObject.GetComponent<Animator>();
+		_cachedTransform = transform;
 		spine.stretchRatio = spine.defaultRatio;
 		LevelObjectives.script.onObjectiveCompleted += onObjectiveCompleted;
 		Pause.script.onPause += OnPause;
@@ -120,7 +120,7 @@ public class PlayerAnimation : MonoBehaviour
 
 	public void onPickup(Pickup pickup)
 	{
-		pickup.removeAtPosition(base.transform.Find("character-mouth-1").position);
+		pickup.removeAtPosition(transform.Find("character-mouth-1").position);
 		spine.changeWobble(0.2f, 0.1f, Ease.InOutSine);
 		spine.changeWobble(0f, 0.5f, Ease.InOutSine, 1f);
 		lights.flashColor(2);
@@ -153,12 +153,12 @@ public class PlayerAnimation : MonoBehaviour
 		lights.Die();
 		spine.killTweenerWobble();
 		addDeathParticles();
-		bodyBase.gameObject.SetActive(value: false);
+		bodyBase.gameObject.SetActive(false);
 		if (bodyFur != null)
 		{
-			bodyFur.gameObject.SetActive(value: false);
+			bodyFur.gameObject.SetActive(false);
 		}
-		decal.gameObject.SetActive(value: false);
+		decal.gameObject.SetActive(false);
 		Invoke("applyBreakApartEffect", 0f);
 		Invoke("addDeathParticles", 0f);
 		Invoke("addDeathDust", 0f);
@@ -167,12 +167,12 @@ public class PlayerAnimation : MonoBehaviour
 
 	private void addDeathDust()
 	{
-		TextEffect.script.write(TextEffect.script.getRndSentenceDeath(), null).transform.position = base.transform.position + new Vector3(-0.2f, -0.4f);
+		TextEffect.script.write(TextEffect.script.getRndSentenceDeath(), null).transform.position = transform.position + new Vector3(-0.2f, -0.4f);
 	}
 
 	private void addDeathParticles()
 	{
-		GetComponent<ParticleInstantiator>().apply(base.transform.position, Quaternion.Euler(new Vector3(0f, 0f, _character.getAngleJustBeforeJumpRounded())));
+		GetComponent<ParticleInstantiator>().apply(transform.position, Quaternion.Euler(new Vector3(0f, 0f, _character.getAngleJustBeforeJumpRounded())));
 	}
 
 	private void applyBreakApartEffect()
@@ -190,7 +190,7 @@ public class PlayerAnimation : MonoBehaviour
 		{
 			if (_character.isGrounded() && !_character.states.isState("AWAITING_START_TAP"))
 			{
-				Vector2 forceFromAngle = MathUtils.getForceFromAngle(_character.transform.rotation.eulerAngles.z - 90f + (spine.isFlipped() ? _straigtenTailAngle : (0f - _straigtenTailAngle)), 0.1f);
+				Vector2 forceFromAngle = MathUtils.getForceFromAngle(_character.transform.rotation.eulerAngles.z - 90f + (spine.isFlipped() ? _straigtenTailAngle : -_straigtenTailAngle), 0.1f);
 				spine.setVelocity(forceFromAngle, 1f);
 			}
 			rotateHead();
@@ -219,12 +219,11 @@ public class PlayerAnimation : MonoBehaviour
 		if (_character.isInTheAir())
 		{
 			float angleJustBeforeJumpRounded = _character.getAngleJustBeforeJumpRounded();
-			float num;
-			float num2 = -25f;
-			float num3 = 60f;
+			float minTilt = -25f;
+			float maxTilt = 60f;
 			Vector2 force = _character.speedInfo.getVelocityRealtime() * 800f;
-			num = ((angleJustBeforeJumpRounded == 0f || angleJustBeforeJumpRounded == 360f) ? (_character.getAngleJustBeforeJumpRounded() + MathUtils.limitTo(force.y * 1f, num2, num3)) : ((angleJustBeforeJumpRounded == 270f) ? (_character.getAngleJustBeforeJumpRounded() + MathUtils.limitTo(force.x * 1f, num2, num3)) : ((angleJustBeforeJumpRounded != 180f) ? (_character.getAngleJustBeforeJumpRounded() + MathUtils.limitTo(force.x * -1f, num2, num3)) : (_character.getAngleJustBeforeJumpRounded() + MathUtils.limitTo(force.y * -1f, num2, num3)))));
-			_cachedTransform.rotation = Quaternion.Euler(new Vector3(0f, 0f, Mathf.LerpAngle(base.transform.rotation.eulerAngles.z, num, 0.166f * PerformanceDetect.script.getForceCorrection())));
+			float headAngle = (angleJustBeforeJumpRounded == 0f || angleJustBeforeJumpRounded == 360f) ? (angleJustBeforeJumpRounded + MathUtils.limitTo(force.y * 1f, minTilt, maxTilt)) : ((angleJustBeforeJumpRounded == 270f) ? (angleJustBeforeJumpRounded + MathUtils.limitTo(force.x * 1f, minTilt, maxTilt)) : ((angleJustBeforeJumpRounded == 180f) ? (angleJustBeforeJumpRounded + MathUtils.limitTo(force.y * -1f, minTilt, maxTilt)) : (angleJustBeforeJumpRounded + MathUtils.limitTo(force.x * -1f, minTilt, maxTilt))));
+			_cachedTransform.rotation = Quaternion.Euler(new Vector3(0f, 0f, Mathf.LerpAngle(transform.rotation.eulerAngles.z, headAngle, 0.166f * PerformanceDetect.script.getForceCorrection())));
 		}
 		else
 		{
