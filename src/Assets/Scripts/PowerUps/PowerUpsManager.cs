@@ -90,6 +90,6 @@ public class PowerUpsManager : MonoBehaviour {
 	}
 
 	public bool isPowerUpActive(PowerUp target) {
-		return !(_activePowerUps.IndexOf (target) == -1f);
+		return _activePowerUps.IndexOf (target) != -1;
 	}
 }

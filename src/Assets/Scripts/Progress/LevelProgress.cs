@@ -78,7 +78,7 @@ public class LevelProgress : Progress {
         if (isLevelCompleted(lvlNum))
             return;
 
-        SaveDataManager.getSystem().setInt(LEVEL_LOCATION + lvlNum + LEVEL_STATUS, 4);
+        SaveDataManager.getSystem().setInt(LEVEL_LOCATION + lvlNum + LEVEL_STATUS, LevelStatus.CLEARED.GetHashCode());
         SaveDataManager.getSystem().setDictionaryValue(LEVEL_SELECTOR_NEW_PROGRESS, lvlNum.ToString(), 1.ToString(), true);
     }
 

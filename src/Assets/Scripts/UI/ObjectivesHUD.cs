@@ -13,7 +13,7 @@ public class ObjectivesHUD : MonoBehaviour
 
 	public void Awake()
 	{
-		_objectivesPanel = base.GetComponent<RectTransform>().Find("ObjectivesPanel").GetComponent<RectTransform>();
+		_objectivesPanel = GetComponent<RectTransform>().Find("ObjectivesPanel").GetComponent<RectTransform>();
 		_currentObjectiveVisuals = new List<InGameObjective>();
 
 		if (ScreenRecordMode.IsOne()) {
@@ -24,7 +24,7 @@ public class ObjectivesHUD : MonoBehaviour
     public void Start()
     {
         Camera cam = CameraUtils.findCameraByName("camera-ui");
-        base.GetComponent<Canvas>().worldCamera = cam;
+        GetComponent<Canvas>().worldCamera = cam;
         CreateObjectives();
     }
 

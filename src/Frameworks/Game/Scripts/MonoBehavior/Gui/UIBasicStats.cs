@@ -72,11 +72,11 @@ public class UIBasicStats : UIComponent {
 	}
 
 	public void onCoinsClick() {
-		OverlayManager.script.AddOverlay(OverlayManager.script.GetOverlay<OverlayCoinIAP>() as Overlay, true);
+		OverlayManager.script.AddOverlay(OverlayManager.script.GetOverlay<OverlayCoinIAP>(), true);
 	}
 
 	public void onSettingsClick() {
-		OverlayManager.script.AddOverlay(OverlayManager.script.GetOverlay<OverlaySettings>() as Overlay, true);
+		OverlayManager.script.AddOverlay(OverlayManager.script.GetOverlay<OverlaySettings>(), true);
 	}
 
 	public void onStaminaClick() {
