@@ -13,8 +13,8 @@ public class Character : CharacterBehaviour
 	private Transform _raycastPosCenter;
 	[SerializeField]
 	private Transform _rubblePusher;
-	public event CharacterBehaviour.CharacterEvent onCharacterTapStart;
-	public Character.DIRECTIONS runDirection = Character.DIRECTIONS.RIGHT;
+	public event CharacterEvent onCharacterTapStart;
+	public DIRECTIONS runDirection = DIRECTIONS.RIGHT;
 	[HideInInspector]
 	public float _runForce = 28f;
 	private float _jumpForce = 810f;
@@ -71,7 +71,7 @@ public class Character : CharacterBehaviour
 		this.disconnectCamera();
 		this.setDeathBounds();
 		this.setRunningDirection();
-		this.onDeath += new CharacterBehaviour.CharacterDeathEvent(this.OnCharDead);
+		this.onDeath += this.OnCharDead;
 	}
 
 	private void OnPause()
@@ -163,12 +163,12 @@ public class Character : CharacterBehaviour
 			return;
 		}
 		Maskable maskable = base.GetComponent<Maskable>();
-		this._entrance.onMaskableVisible += new Entrance.EntranceEvent(this.onMaskableVisible);
-		this._entrance.onMaskableOutOfEntrance += new Entrance.EntranceEvent(this.onMaskableOutOfEntrance);
+		this._entrance.onMaskableVisible += this.onMaskableVisible;
+		this._entrance.onMaskableOutOfEntrance += this.onMaskableOutOfEntrance;
 		this._entrance.goOut(maskable, 0f);
 		AnalyticsManager.script.trackProgressStart(Application.loadedLevelName);
-		Pause.script.onPause += new Pause.PauseEvent(this.OnPause);
-		Pause.script.onResume += new Pause.PauseEvent(this.OnResume);
+		Pause.script.onPause += this.OnPause;
+		Pause.script.onResume += this.OnResume;
 	}
 
 	private void startTestPowerUp()
@@ -178,7 +178,7 @@ public class Character : CharacterBehaviour
 
 	private void onMaskableVisible()
 	{
-		this._entrance.onMaskableVisible -= new Entrance.EntranceEvent(this.onMaskableVisible);
+		this._entrance.onMaskableVisible -= this.onMaskableVisible;
 		this.states.setState("AWAITING_START_TAP");
 		this.reConnectCamera();
 		if (this._hasTapped || CameraStartZoom.script.UsesWorldStartZoom())
@@ -189,19 +189,19 @@ public class Character : CharacterBehaviour
 
 	private void onMaskableOutOfEntrance()
 	{
-		this._entrance.onMaskableOutOfEntrance -= new Entrance.EntranceEvent(this.onMaskableOutOfEntrance);
+		this._entrance.onMaskableOutOfEntrance -= this.onMaskableOutOfEntrance;
 		this._entrance.unMask(base.GetComponent<Maskable>());
 	}
 
 	public virtual void OnDestroy()
 	{
-		this.onDeath -= new CharacterBehaviour.CharacterDeathEvent(this.OnCharDead);
-		Pause.script.onPause -= new Pause.PauseEvent(this.OnPause);
-		Pause.script.onResume -= new Pause.PauseEvent(this.OnResume);
+		this.onDeath -= this.OnCharDead;
+		Pause.script.onPause -= this.OnPause;
+		Pause.script.onResume -= this.OnResume;
 		if (this._entrance != null)
 		{
-			this._entrance.onMaskableVisible -= new Entrance.EntranceEvent(this.onMaskableVisible);
-			this._entrance.onMaskableOutOfEntrance -= new Entrance.EntranceEvent(this.onMaskableOutOfEntrance);
+			this._entrance.onMaskableVisible -= this.onMaskableVisible;
+			this._entrance.onMaskableOutOfEntrance -= this.onMaskableOutOfEntrance;
 		}
 	}
 
@@ -420,17 +420,17 @@ public class Character : CharacterBehaviour
 
 	public bool isRunningLeft()
 	{
-		return this.runDirection == Character.DIRECTIONS.LEFT;
+		return this.runDirection == DIRECTIONS.LEFT;
 	}
 
 	public bool isRunningRight()
 	{
-		return this.runDirection == Character.DIRECTIONS.RIGHT;
+		return this.runDirection == DIRECTIONS.RIGHT;
 	}
 
 	public bool isFlipped()
 	{
-		return this.runDirection == Character.DIRECTIONS.LEFT;
+		return this.runDirection == DIRECTIONS.LEFT;
 	}
 
 	private void SetHighestAirTime()
@@ -653,13 +653,13 @@ public class Character : CharacterBehaviour
 
 	protected virtual void setDirectionLeft()
 	{
-		this.runDirection = Character.DIRECTIONS.LEFT;
+		this.runDirection = DIRECTIONS.LEFT;
 		this.cachedTransform.localScale = new Vector3(-1f, 1f, 1f);
 	}
 
 	protected virtual void setDirectionRight()
 	{
-		this.runDirection = Character.DIRECTIONS.RIGHT;
+		this.runDirection = DIRECTIONS.RIGHT;
 		this.cachedTransform.localScale = Vector3.one;
 	}
 

@@ -2,33 +2,33 @@ using UnityEngine;
 
 public class CharacterBehaviour : MonoBehaviour
 {
-	public event CharacterBehaviour.CharacterDeathEvent onDeath;
+	public event CharacterDeathEvent onDeath;
 
-	public event CharacterBehaviour.CharacterEvent onBeforeExit;
+	public event CharacterEvent onBeforeExit;
 
-	public event CharacterBehaviour.CharacterEvent onExit;
+	public event CharacterEvent onExit;
 
-	public event CharacterBehaviour.CharacterEvent jumpForceHasPeaked;
+	public event CharacterEvent jumpForceHasPeaked;
 
-	public event CharacterBehaviour.CharacterEventFlipper onFlipperEnter;
+	public event CharacterEventFlipper onFlipperEnter;
 
-	public event CharacterBehaviour.CharacterEventSpeedPatch onSpeedPatchEnter;
+	public event CharacterEventSpeedPatch onSpeedPatchEnter;
 
-	public event CharacterBehaviour.CharacterEventSpeedPatch onSpeedPatchExit;
+	public event CharacterEventSpeedPatch onSpeedPatchExit;
 
-	public event CharacterBehaviour.CharacterEventMovingPlatform onMovingPlatformEnter;
+	public event CharacterEventMovingPlatform onMovingPlatformEnter;
 
-	public event CharacterBehaviour.CharacterEventMovingPlatform onMovingPlatformExit;
+	public event CharacterEventMovingPlatform onMovingPlatformExit;
 
-	public event CharacterBehaviour.CharacterEventPickup onPickup;
+	public event CharacterEventPickup onPickup;
 
-	public event CharacterBehaviour.CharacterEventEat onEat;
+	public event CharacterEventEat onEat;
 
-	public event CharacterBehaviour.CharacterEvent onCharacterStartsWalking;
+	public event CharacterEvent onCharacterStartsWalking;
 
-	public event CharacterBehaviour.CharacterEventGround onGroundEnter;
+	public event CharacterEventGround onGroundEnter;
 
-	public event CharacterBehaviour.CharacterEvent onGroundLeave;
+	public event CharacterEvent onGroundLeave;
 
 	[SerializeField]
 	public PlayerAnimation _animation;
