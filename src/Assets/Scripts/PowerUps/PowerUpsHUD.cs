@@ -46,9 +46,9 @@ public class PowerUpsHUD : MonoBehaviour {
 	}
 
 	private void CollectTransforms() {
-		int num = _powerUpButtons.Length;
-		_tranforms = new RectTransform[num];
-		for (int i = 0; i < num; i++) {
+		int count = _powerUpButtons.Length;
+		_tranforms = new RectTransform[count];
+		for (int i = 0; i < count; i++) {
 			Button button = _powerUpButtons [i];
 			RectTransform rt = button.GetComponent<RectTransform> ();
 			_tranforms [i] = rt;
@@ -120,14 +120,14 @@ public class PowerUpsHUD : MonoBehaviour {
 	}
 
 	private void updateToRatio() {
-		int num = _tranforms.Length;
+		int count = _tranforms.Length;
 		RectTransform rt;
 		float childRatio;
 		float offset = 0.5f;
 
-		for (int i = 0; i < num; i++) {
+		for (int i = 0; i < count; i++) {
 			rt = _tranforms [i];
-			childRatio = _ratio - offset / (num - 1) * i;
+			childRatio = _ratio - offset / (count - 1) * i;
             if (childRatio < 0.02f) {
 				rt.gameObject.SetActive (false);
 			} else {
